@@ -106,7 +106,12 @@ namespace Tests
                     f.Close();
                 }
                 else if (handlers.ContainsKey(f.GetType()))
-                    handlers[f.GetType()](f);
+                {
+                    // Run from the form's message loop, not inside this tick: a timer does not
+                    // tick again while its handler runs, and the action may open another dialog.
+                    Form form = f;
+                    form.BeginInvoke(new Action(() => handlers[form.GetType()](form)));
+                }
             }
         }
 
