@@ -1,0 +1,311 @@
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using pos;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>The look-up dialogs as a cashier opens them from the main window.</summary>
+    [Collection("pos")]
+    public class LookupTests
+    {
+        public LookupTests(PosFixture fixture)
+        {
+        }
+
+        private static MainForm Open()
+        {
+            var m = new MainForm();
+            m.Show();
+            return m;
+        }
+
+        private static void Enter(Form f, string text)
+        {
+            Driver.Get<TextBox>(f, "textBox1").Text = text;
+            Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
+        }
+
+        /// <summary>Types as the keyboard does: KeyPress comes before the character joins the text.</summary>
+        private static void Type(Form f, string text)
+        {
+            TextBox box = Driver.Get<TextBox>(f, "textBox1");
+            box.Text = "";
+            foreach (char c in text)
+            {
+                f.GetType().GetMethod("textBox1_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { box, new KeyPressEventArgs(c) });
+                box.Text += c;
+            }
+        }
+
+        private static DataGridView Grid(Form f)
+        {
+            return Driver.Get<DataGridView>(f, "dataGridView1");
+        }
+
+        /// <summary>Calls pos's own INI helper (tools is internal to pos).</summary>
+        private static string Tools(string name, params string[] args)
+        {
+            System.Type t = typeof(MainForm).Assembly.GetType("pos.tools");
+            return t.GetMethod(name).Invoke(System.Activator.CreateInstance(t), args.Concat(new[] { "system.ini" }).ToArray()) as string;
+        }
+
+        private static string Ini(string section, string key)
+        {
+            return Tools("ReadValue", section, key);
+        }
+
+        private static JObject Sale()
+        {
+            return JObject.Parse(PublicValue.pos_jz_data);
+        }
+
+        /// <summary>Adds the first row that sp_list lists for a style code to the sale.</summary>
+        private static void Add(MainForm m, string code)
+        {
+            using (new Driver().On<sp_list>(f => Driver.Key(f, "textBox1_KeyDown", Keys.Enter)))
+                Enter(m, code);
+        }
+
+        // Issue 4: the main window keeps the server's parameters and a product picked in sp_list
+        // joins the sale, lsje summing its lines.
+        [Fact]
+        public void MainWindowHoldsParametersAndSumsPickedProducts()
+        {
+            MainForm m = Open();
+            Assert.Equal("100", JObject.Parse(PublicValue.QjConfig)["pos_spmx_count#xtcs"]["bzxx"].ToString());
+            Assert.Equal("POS01", Sale()["jqbh"].ToString());
+            Add(m, "A1001");
+            Add(m, "A1002");
+            JArray lines = (JArray)Sale()["YwPosMxList"];
+            Assert.Equal(new[] { "A1001-01-S", "A1002-03-30" }, lines.Select(l => l["spbh"].ToString()));
+            Assert.Equal(99m + 269.1m, (decimal)Sale()["lsje"]);
+            m.Close();
+        }
+
+        // Job 1: the list the SQL query fills, another code queried again, Down and Enter pick a
+        // row through findByTmbh, with the guide chosen before as yyyh.
+        [Fact]
+        public void ProductListQueriesAgainAndPicksRowWithGuide()
+        {
+            Tools("Writue", "dg", "dgbh", "D012");
+            MainForm m = Open();
+            int first = 0, second = 0;
+            using (new Driver().On<sp_list>(f =>
+            {
+                first = Grid(f).Rows.Count;
+                Enter(f, "A1002");
+                second = Grid(f).Rows.Count;
+                Driver.Key(f, "textBox1_KeyDown", Keys.Down);
+                Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
+            }))
+                Enter(m, "A");
+            Assert.Equal(new[] { 6, 2 }, new[] { first, second });
+            JObject line = JObject.Parse(PublicValue.pos_tmp_data);
+            Assert.Equal("6901002030032", line["tmbh"].ToString());
+            Assert.Equal("D012", line["yyyh"].ToString());
+            Assert.Equal("269.1", Sale()["lsje"].ToString());
+            m.Close();
+        }
+
+        // A code with no goods closes the list with Abort; inside the list such a code empties the
+        // grid and Enter then picks nothing.
+        [Fact]
+        public void ProductCodeWithoutGoods()
+        {
+            MainForm m = Open();
+            PublicValue.ProductCode = "Z9";
+            Assert.Equal(DialogResult.Abort, new sp_list().ShowDialog());
+            PublicValue.ProductCode = "B2";
+            var list = new sp_list();
+            DialogResult open = DialogResult.Abort;
+            int rows = -1;
+            using (new Driver().On<sp_list>(f =>
+            {
+                Enter(f, "Z9");
+                rows = Grid(f).Rows.Count;
+                Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
+                open = f.DialogResult;
+                f.DialogResult = DialogResult.Cancel;
+            }))
+                list.ShowDialog();
+            Assert.Equal(0, rows);
+            Assert.Equal(DialogResult.None, open);
+            m.Close();
+        }
+
+        // Job 2: a name query lists two members, Down and Enter pick the plain card.
+        [Fact]
+        public void MemberLookupPicksPlainCard()
+        {
+            MainForm m = Open();
+            int rows = 0;
+            using (new Driver().On<MemberLookupForm>(f =>
+            {
+                Enter(f, "Zhang");
+                rows = Grid(f).Rows.Count;
+                Driver.Key(f, "textBox1_KeyDown", Keys.Down);
+                Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
+            }))
+                Driver.Key(m, "MainForm_KeyDown", Keys.F1);
+            Assert.Equal(2, rows);
+            Assert.Equal("V10002", JObject.Parse(PublicValue.MemberCard)["hykh"].ToString());
+            Assert.Equal("V10002", Sale()["hykh"].ToString());
+            m.Close();
+        }
+
+        // Enter on new text queries and keeps the dialog open; Enter on the same text picks; Up
+        // stops at the first row; Enter on an empty box does nothing.
+        [Fact]
+        public void MemberEnterQueriesThenPicks()
+        {
+            var form = new MemberLookupForm();
+            form.Show();
+            Enter(form, "");
+            Enter(form, "13800000001");
+            Assert.Equal(DialogResult.None, form.DialogResult);
+            Assert.Equal("Zhang Wei", Grid(form).Rows[0].Cells["xm"].Value);
+            Enter(form, "zhang");
+            Assert.Equal(2, Grid(form).Rows.Count);
+            Driver.Key(form, "textBox1_KeyDown", Keys.Up);
+            Assert.Equal(DialogResult.None, form.DialogResult);
+            Driver.Key(form, "textBox1_KeyDown", Keys.Enter);
+            Assert.Equal(DialogResult.OK, form.DialogResult);
+            Assert.Equal("V10001", JObject.Parse(PublicValue.MemberCard)["hykh"].ToString());
+            form.Close();
+        }
+
+        // Job 3: the department's guides, typing moves to the guide, Enter writes [dg].
+        [Fact]
+        public void GuideSelectWritesChosenGuide()
+        {
+            MainForm m = Open();
+            int rows = 0;
+            using (new Driver().On<GuideSelectForm>(f =>
+            {
+                rows = Grid(f).Rows.Count;
+                Type(f, "Bob");
+                Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
+            }))
+                Driver.Key(m, "MainForm_KeyDown", Keys.F2);
+            Assert.Equal(2, rows);
+            Assert.Equal("D012", Ini("dg", "dgbh"));
+            Assert.Equal("Bob Chen", Ini("dg", "dgmc"));
+            m.Close();
+        }
+
+        // A department without guides: Enter on the empty list does nothing.
+        [Fact]
+        public void GuideEnterOnEmptyListDoesNothing()
+        {
+            Tools("Writue", "server", "bmbh", "03");
+            Tools("Writue", "dg", "dgbh", "D011");
+            try
+            {
+                var form = new GuideSelectForm();
+                form.Show();
+                Assert.Equal(0, Grid(form).Rows.Count);
+                Driver.Key(form, "textBox1_KeyDown", Keys.Enter);
+                Assert.Equal(DialogResult.None, form.DialogResult);
+                Assert.Equal("D011", Ini("dg", "dgbh"));
+                form.Close();
+            }
+            finally
+            {
+                Tools("Writue", "server", "bmbh", "01");
+            }
+        }
+
+        // Job 4: the departments, Down and Up move, Enter writes [bm].
+        [Fact]
+        public void DepartmentPickerWritesChosenDepartment()
+        {
+            MainForm m = Open();
+            int rows = 0;
+            using (new Driver().On<DepartmentPicker>(f =>
+            {
+                rows = Grid(f).Rows.Count;
+                foreach (Keys k in new[] { Keys.Down, Keys.Down, Keys.Down, Keys.Up })
+                    Driver.Key(f, "textBox1_KeyDown", k);
+                Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
+            }))
+                Driver.Key(m, "MainForm_KeyDown", Keys.F3);
+            Assert.Equal(3, rows);
+            Assert.Equal("02", Ini("bm", "bmbh"));
+            Assert.Equal("East Mall", Ini("bm", "bmmc"));
+            m.Close();
+        }
+
+        // Search by typing: the text before the key is matched against code and name, case
+        // sensitive, the last match wins, and a text that matches nothing keeps the row.
+        [Fact]
+        public void TypingSelectsLastMatchingRow()
+        {
+            var form = new DepartmentPicker();
+            form.Show();
+            Type(form, "Mai");
+            Assert.Equal(1, Grid(form).CurrentCell.RowIndex);
+            Type(form, "Outz");
+            Assert.Equal(2, Grid(form).CurrentCell.RowIndex);
+            Type(form, "mai");
+            Assert.Equal(2, Grid(form).CurrentCell.RowIndex);
+            Driver.Key(form, "textBox1_KeyDown", Keys.Enter);
+            Assert.Equal("Outlet", Ini("bm", "bmmc"));
+            form.Close();
+        }
+
+        // Job 5: Escape leaves the sale as it is; Enter on the scheme that applies prices the
+        // sale's lines by it.
+        [Fact]
+        public void PromotionSchemeAppliesToSale()
+        {
+            MainForm m = Open();
+            Add(m, "A1001");
+            string[] schemes = null;
+            using (new Driver().On<PromotionSchemeForm>(f => Driver.Key(f, "dataGridView1_KeyDown", Keys.Escape)))
+                Driver.Key(m, "MainForm_KeyDown", Keys.F4);
+            Assert.Equal("99", Sale()["lsje"].ToString());
+            using (new Driver().On<PromotionSchemeForm>(f =>
+            {
+                schemes = Grid(f).Rows.Cast<DataGridViewRow>().Select(r => r.Cells["cxfabh"].Value.ToString()).ToArray();
+                Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
+            }))
+                Driver.Key(m, "MainForm_KeyDown", Keys.F4);
+            Assert.Equal(new[] { "CX001" }, schemes);
+            JToken line = Sale()["YwPosMxList"][0];
+            Assert.Equal("79.2", line["danjia"].ToString());
+            Assert.Equal("79.2", Sale()["lsje"].ToString());
+            m.Close();
+        }
+
+        // Job 6: the member's coupons named by type, no blank row after them; Enter ticks the
+        // current row (the last coupon) and unticks it.
+        [Fact]
+        public void CouponWriteOffListsAndTicks()
+        {
+            MainForm m = Open();
+            JObject sale = Sale();
+            sale["hykh"] = "V20001";
+            PublicValue.pos_jz_data = sale.ToString();
+            string[] names = null;
+            var marks = new string[2];
+            using (new Driver().On<CouponWriteOffForm>(f =>
+            {
+                DataGridView g = Grid(f);
+                names = g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["qm"].Value + "").ToArray();
+                g.CurrentCell = g[1, g.Rows.Count - 1];
+                Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
+                marks[0] = g.Rows[2].Cells["sel"].Value + "";
+                Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
+                marks[1] = g.Rows[2].Cells["sel"].Value + "";
+                f.Close();
+            }))
+                Driver.Key(m, "MainForm_KeyDown", Keys.F5);
+            Assert.Equal(new[] { "20元  20 off 100", "9折  Jeans 10% off", "礼品券Free tote bag" }, names);
+            Assert.Equal(new[] { "✔", "" }, marks);
+            m.Close();
+        }
+    }
+}
