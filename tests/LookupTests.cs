@@ -45,16 +45,9 @@ namespace Tests
             return Driver.Get<DataGridView>(f, "dataGridView1");
         }
 
-        /// <summary>Calls pos's own INI helper (tools is internal to pos).</summary>
-        private static string Tools(string name, params string[] args)
-        {
-            System.Type t = typeof(MainForm).Assembly.GetType("pos.tools");
-            return t.GetMethod(name).Invoke(System.Activator.CreateInstance(t), args.Concat(new[] { "system.ini" }).ToArray()) as string;
-        }
-
         private static string Ini(string section, string key)
         {
-            return Tools("ReadValue", section, key);
+            return new tools().ReadValue(section, key, "system.ini");
         }
 
         private static JObject Sale()
@@ -90,7 +83,7 @@ namespace Tests
         [Fact]
         public void ProductListQueriesAgainAndPicksRowWithGuide()
         {
-            Tools("Writue", "dg", "dgbh", "D012");
+            new tools().Writue("dg", "dgbh", "D012", "system.ini");
             MainForm m = Open();
             int first = 0, second = 0;
             using (new Driver().On<sp_list>(f =>
@@ -200,8 +193,8 @@ namespace Tests
         [Fact]
         public void GuideEnterOnEmptyListDoesNothing()
         {
-            Tools("Writue", "server", "bmbh", "03");
-            Tools("Writue", "dg", "dgbh", "D011");
+            new tools().Writue("server", "bmbh", "03", "system.ini");
+            new tools().Writue("dg", "dgbh", "D011", "system.ini");
             try
             {
                 var form = new GuideSelectForm();
@@ -214,7 +207,7 @@ namespace Tests
             }
             finally
             {
-                Tools("Writue", "server", "bmbh", "01");
+                new tools().Writue("server", "bmbh", "01", "system.ini");
             }
         }
 

@@ -460,6 +460,7 @@ namespace pos
                     // quan_Amount keeps the total from the first F1 press and is cleared only
                     // after an F2 payment succeeds, so later F1 presses leave it unchanged.
                     if (PublicValue.quan_Amount == null || PublicValue.quan_Amount == "") PublicValue.quan_Amount = label2.Text;
+                    PublicValue.quan_ret_Amount = label2.Text;
                     //======这里可用json写法,唉 随便了  直接自己乱写哈哈
                     PublicValue.Fee = "{\"xj\":\"" + xj.Text + "\",\"czk\":\"" + czk.Text + "\",\"zf0\":\"" + zf0.Text + "\",\"zf2\":\"" + zf2.Text + "\",\"zf1\":\"" + zf1.Text + "\",\"gwq\":\"" + gwq.Text + "\",\"dd\":\"" + dd.Text + "\",\"zf3\":\"" + zf3.Text + "\",\"zf4\":\"" + zf4.Text + "\",\"zf5\":\"" + zf5.Text + "\",\"zf6\":\"" + zf6.Text + "\",\"zf7\":\"" + zf7.Text + "\",\"zf8\":\"" + zf8.Text + "\",\"zf9\":\"" + zf9.Text + "\",\"zhaoling\":\"" + zhaoling.Text + "\"}";
                     CouponRedemptionForm quanForm;
@@ -715,10 +716,8 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
-                yan(1);
-                // yan(1) runs before j1 is refreshed from zf1, so that check uses the amount from
-                // the previous Enter in this box.
                 j1 = Convert.ToDecimal(zf1.Text);
+                yan(1);
             }
             if (lkey == Keys.Escape)
             {
@@ -733,6 +732,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j3 = Convert.ToDecimal(jf.Text);
                 yan(3);
             }
             if (lkey == Keys.Escape)
@@ -746,6 +746,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j5 = Convert.ToDecimal(zf2.Text);
                 yan(5);
             }
             if (lkey == Keys.Escape)
@@ -759,6 +760,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j7 = Convert.ToDecimal(dd.Text);
                 yan(7);
             }
             if (lkey == Keys.Escape)
@@ -772,6 +774,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j9 = Convert.ToDecimal(zf5.Text);
                 yan(9);
             }
             if (lkey == Keys.Escape)
@@ -785,6 +788,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j11 = Convert.ToDecimal(zf7.Text);
                 yan(11);
             }
             if (lkey == Keys.Escape)
@@ -798,6 +802,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j13 = Convert.ToDecimal(zf9.Text);
                 yan(13);
             }
             if (lkey == Keys.Escape)
@@ -824,6 +829,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j4 = Convert.ToDecimal(gwq.Text);
                 yan(4);
             }
             if (lkey == Keys.Escape)
@@ -837,6 +843,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j6 = Convert.ToDecimal(zf3.Text);
                 yan(6);
             }
             if (lkey == Keys.Escape)
@@ -850,6 +857,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j8 = Convert.ToDecimal(zf4.Text);
                 yan(8);
             }
             if (lkey == Keys.Escape)
@@ -863,6 +871,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j10 = Convert.ToDecimal(zf6.Text);
                 yan(10);
             }
             if (lkey == Keys.Escape)
@@ -876,6 +885,7 @@ namespace pos
             Keys lkey = e.KeyCode;
             if (lkey == Keys.Enter)
             {
+                j12 = Convert.ToDecimal(zf8.Text);
                 yan(12);
             }
             if (lkey == Keys.Escape)

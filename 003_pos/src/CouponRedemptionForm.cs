@@ -236,8 +236,7 @@ namespace pos
                     {
                         // Gift coupons leave prices and amounts unchanged. Only the code is
                         // recorded, with amount 0.
-                        string strx1 = ((object)mxarray[num]["coupons_list"]).ToString();
-                        mxarray[num]["coupons_list"] = strx1 + ",{\"coupons_code\":\"" + textBox1.Text + "\",\"coupons_amount\":\"0\"}";
+                        ((JArray)mxarray[num]["coupons_list"]).Add(JObject.Parse("{\"coupons_code\":\"" + textBox1.Text + "\",\"coupons_amount\":\"0\"}"));
                     }
 
                     if (((object)jo["couponType"]).ToString() == "COUPON")

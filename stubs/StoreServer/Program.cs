@@ -337,6 +337,7 @@ namespace StoreServer
             v["used"] = true;
             v["discountAmount"] = off;
             v["remark"] = q["remark"];
+            v["ygbh"] = q["ygbh"];
             return Yes("coupon consumed", "couponType", type, "couponName", v["couponName"], "discountAmount", off,
                 "couponDiscount", rate, "limitUseAmount", limit);
         }
@@ -344,12 +345,19 @@ namespace StoreServer
         static JObject RevocationJdsCode(JObject q)
         {
             string code = S(q["code"]);
-            JObject v = Find("vouchers", "code", code);
-            if (v == null) return No("unknown coupon " + code);
-            if (!(bool)v["used"]) return No("coupon " + code + " was not consumed");
-            v["used"] = false;
-            v.Remove("discountAmount");
-            return Yes("coupon " + code + " revoked");
+            // A payment code stands for the coupons its cashier consumed for the sale not recorded yet.
+            List<JObject> vs = Find("wallets", "code", code) != null
+                ? List("vouchers").Where(x => (bool)x["used"] && S(x["ygbh"]) == S(q["ygbh"]) && x["pzh"] == null).ToList()
+                : List("vouchers").Where(x => S(x["code"]) == code).ToList();
+            if (vs.Count == 0) return No("unknown coupon " + code);
+            if (vs.Any(v => !(bool)v["used"])) return No("coupon " + code + " was not consumed");
+            foreach (JObject v in vs)
+            {
+                v["used"] = false;
+                v.Remove("discountAmount");
+                v.Remove("ygbh");
+            }
+            return Yes("coupon " + string.Join(",", vs.Select(v => S(v["code"]))) + " revoked");
         }
 
         static JObject SavePos(JObject q)
@@ -383,6 +391,7 @@ namespace StoreServer
             var rec = (JObject)q.DeepClone();
             rec["pzh"] = pzh;
             rec["sj"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            foreach (JObject v in List("vouchers").Where(x => (bool)x["used"] && S(x["ygbh"]) == S(q["ygbh"]) && x["pzh"] == null)) v["pzh"] = pzh;
             ((JArray)Db["sales"]).Add(rec);
             return Yes("sale saved as " + pzh, "pzh", pzh);
         }
