@@ -22,7 +22,7 @@ namespace Tests
             string root = Path.Combine(Path.GetTempPath(), "autoupdate-" + Guid.NewGuid().ToString("N"));
             string posDir = Path.Combine(root, "pos"), tmp = Path.Combine(root, "tmp"), src = Path.Combine(root, "src"), files = Path.Combine(root, "files");
             foreach (string d in new[] { posDir, tmp, src, files }) Directory.CreateDirectory(d);
-            string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "pos"));
+            string bin = Path.Combine(PosFixture.Bin, "pos");
             foreach (string f in Directory.GetFiles(bin))
                 if (f.EndsWith(".dll") || f.EndsWith(".so") || Path.GetFileName(f).StartsWith("autoUpdate.exe"))
                     File.Copy(f, Path.Combine(posDir, Path.GetFileName(f)));
@@ -47,7 +47,7 @@ namespace Tests
             new FastZip().CreateZip(Path.Combine(files, "pos_update.zip"), src, false, null);
 
             // The stand-in store server serves the zip from its files folder.
-            string store = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "StoreServer"));
+            string store = Path.Combine(PosFixture.Bin, "StoreServer");
             var ssi = new ProcessStartInfo("mono", string.Format("StoreServer.exe {0} {1} data.json \"{2}\"", port, sqlPort, files))
                 { WorkingDirectory = store, UseShellExecute = false, RedirectStandardOutput = true };
             Process server = Process.Start(ssi);

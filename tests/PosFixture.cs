@@ -20,7 +20,7 @@ namespace Tests
     /// </summary>
     public class PosFixture : IDisposable
     {
-        public static readonly string Bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, ".."));
+        public static readonly string Bin = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(PosFixture).Assembly.Location), ".."));
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "pos-test-" + Guid.NewGuid().ToString("N"));
         public int HttpPort, SqlPort;
         private Process server;
@@ -81,6 +81,7 @@ namespace Tests
         public readonly List<string> Messages = new List<string>();
         private readonly Dictionary<Type, Action<Form>> handlers = new Dictionary<Type, Action<Form>>();
         private readonly HashSet<Form> seen = new HashSet<Form>();
+        private readonly List<Form> handled = new List<Form>();
         private readonly Timer timer = new Timer { Interval = 30 };
 
         public Driver()
@@ -110,6 +111,7 @@ namespace Tests
                     // Run from the form's message loop, not inside this tick: a timer does not
                     // tick again while its handler runs, and the action may open another dialog.
                     Form form = f;
+                    handled.Add(form);
                     form.BeginInvoke(new Action(() => handlers[form.GetType()](form)));
                 }
             }
@@ -119,6 +121,8 @@ namespace Tests
         {
             timer.Stop();
             timer.Dispose();
+            // A dialog left to the finalizer takes its owner's layout there, which fails under Mono.
+            handled.ForEach(f => f.Dispose());
         }
 
         /// <summary>Calls a form's own key handler, as the key press would.</summary>

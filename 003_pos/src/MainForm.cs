@@ -90,8 +90,9 @@ namespace pos
             if (e.KeyCode != Keys.Enter || textBox1.Text == "") return;
             PublicValue.ProductCode = textBox1.Text;
             PublicValue.pos_tmp_data = null;
-            sp_list list = new sp_list();
-            if (list.ShowDialog() == DialogResult.OK && PublicValue.pos_tmp_data != null)
+            DialogResult r;
+            using (sp_list list = new sp_list()) r = list.ShowDialog();
+            if (r == DialogResult.OK && PublicValue.pos_tmp_data != null)
             {
                 JObject sale = JObject.Parse(PublicValue.pos_jz_data);
                 JObject line = JObject.Parse(PublicValue.pos_tmp_data);
@@ -112,26 +113,27 @@ namespace pos
         {
             JObject sale = JObject.Parse(PublicValue.pos_jz_data);
             JArray lines = (JArray)sale["YwPosMxList"];
+            Form dialog = null;
             switch (e.KeyCode)
             {
                 case Keys.F1:
-                    if (new MemberLookupForm().ShowDialog() == DialogResult.OK)
+                    if ((dialog = new MemberLookupForm()).ShowDialog() == DialogResult.OK)
                     {
                         sale["hykh"] = JObject.Parse(PublicValue.MemberCard)["hykh"];
                         ShowSale(sale);
                     }
                     break;
                 case Keys.F2:
-                    new GuideSelectForm().ShowDialog();
+                    (dialog = new GuideSelectForm()).ShowDialog();
                     break;
                 case Keys.F3:
-                    new DepartmentPicker().ShowDialog();
+                    (dialog = new DepartmentPicker()).ShowDialog();
                     break;
                 case Keys.F4:
                     PublicValue.CustomerCount = string.Join(",", lines.Select(l => l["spkh"].ToString()).Distinct());
                     PublicValue.SalesAmount = sale["lsje"].ToString();
                     PublicValue.ls_cx_ref = lines.ToString(Formatting.None);
-                    if (new PromotionSchemeForm().ShowDialog() == DialogResult.OK)
+                    if ((dialog = new PromotionSchemeForm()).ShowDialog() == DialogResult.OK)
                     {
                         foreach (JToken g in JArray.Parse(PublicValue.PromotionPlan))
                             foreach (JToken l in lines.Where(l => l["spbh"].ToString() == g["spbh"].ToString()))
@@ -152,10 +154,10 @@ namespace pos
                         break;
                     }
                     PublicValue.PriceTagCode = quan["body"].ToString();
-                    new CouponWriteOffForm().ShowDialog();
+                    (dialog = new CouponWriteOffForm()).ShowDialog();
                     break;
                 case Keys.F12:
-                    if (new CheckoutForm().ShowDialog() == DialogResult.OK)
+                    if ((dialog = new CheckoutForm()).ShowDialog() == DialogResult.OK)
                     {
                         PublicValue.MemberCard = "";
                         PublicValue.quan_Amount = "";
@@ -164,6 +166,7 @@ namespace pos
                     }
                     break;
             }
+            if (dialog != null) dialog.Dispose();
         }
     }
 }
