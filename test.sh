@@ -4,4 +4,5 @@ set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build pos.sln -nologo -v q
 export MONO_IOMAP=all
-xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" bin/tests/Tests.dll -parallel none -noshadow -appdomains denied
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+xvfb-run -a mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" bin/tests/Tests.dll -parallel none -noshadow -appdomains denied
