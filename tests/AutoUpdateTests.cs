@@ -2,8 +2,6 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.CSharp;
@@ -27,10 +25,7 @@ namespace Tests
                 if (f.EndsWith(".dll") || f.EndsWith(".so") || Path.GetFileName(f).StartsWith("autoUpdate.exe"))
                     File.Copy(f, Path.Combine(posDir, Path.GetFileName(f)));
 
-            var probes = new[] { new TcpListener(IPAddress.Loopback, 0), new TcpListener(IPAddress.Loopback, 0) };
-            foreach (TcpListener l in probes) l.Start();
-            int port = ((IPEndPoint)probes[0].LocalEndpoint).Port, sqlPort = ((IPEndPoint)probes[1].LocalEndpoint).Port;
-            foreach (TcpListener l in probes) l.Stop();
+            int port = PosFixture.FreePort(), sqlPort = PosFixture.FreePort();
             File.WriteAllText(Path.Combine(posDir, "system.ini"),
                 File.ReadAllText(Path.Combine(bin, "system.ini")).Replace("127.0.0.1:18080", "127.0.0.1:" + port));
             File.WriteAllText(Path.Combine(posDir, "data.txt"), "old");
