@@ -18,8 +18,6 @@ namespace Tests
         private const string Wallet = "134000000000000001", Pending = "284000000000000003";
         private readonly PosFixture fx;
         private readonly Driver d = new Driver();
-        // Forms the program opened and left to the finalizer, which fails under Mono at unload.
-        private readonly List<Form> forms = new List<Form>();
         private Exception err;
 
         public CheckoutTests(PosFixture fx)
@@ -34,7 +32,9 @@ namespace Tests
         public void Dispose()
         {
             d.Dispose();
-            forms.ForEach(f => f.Dispose());
+            // A dialog the program left to the finalizer can fail there under Mono and end the run.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
 
         /// <summary>A main window with a sale of the first goods each style code finds.</summary>
@@ -59,7 +59,6 @@ namespace Tests
         {
             d.On<T>(f =>
             {
-                forms.Add(f);
                 try { act(f); }
                 catch (Exception e) { err = err ?? e; }
                 if (f.DialogResult == DialogResult.None) f.DialogResult = DialogResult.Cancel;
@@ -131,13 +130,15 @@ namespace Tests
             sale["lsje"] = "114";
             PublicValue.pos_jz_data = sale.ToString();
             string shown = null;
+            Form quan = null, pay = null;
             On<CouponRedemptionForm>(q =>
             {
+                quan = q;
                 Enter(q, "textBox1", "JDS10001", "textBox1_KeyDown_1");
                 shown = Text(q, "label2");
                 Enter(q, "textBox1", "", "textBox1_KeyDown_1");
             });
-            On<PaymentForm>(p => Enter(p, "textBox1", Wallet, "textBox1_KeyDown"));
+            On<PaymentForm>(p => { pay = p; Enter(p, "textBox1", Wallet, "textBox1_KeyDown"); });
             On<CheckoutForm>(c =>
             {
                 Driver.Key(c, "xj_KeyDown", Keys.F1);
@@ -152,6 +153,7 @@ namespace Tests
             });
             F12(m);
             Assert.Matches(@"合计\s+94\n", Receipt());
+            Assert.True(quan.IsDisposed && pay.IsDisposed);
             m.Dispose();
         }
 
@@ -223,7 +225,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PaymentForm_UnknownCodeAborts_RefusedSaleTakesRevocationPath_PendingSettledByPayQuery()
+        public void PaymentForm_UnknownCodeAborts_RefusedSaleTakesRevocationPath_PendingSettledByPayQuery_NextRefusedSaleStaysOpen()
         {
             // Two coats where the department has one: the server refuses the sale after the payment,
             // and the coupon consumed for it is revoked by the payment code.
@@ -256,6 +258,17 @@ namespace Tests
             F12(m);
             Assert.Empty(d.Messages);
             Assert.Contains("单号:" + PublicValue.VoucherNumber + "\n", Receipt());
+            m.Dispose();
+
+            // After that completed sale, a sale the server refuses without a voucher leaves the
+            // payment dialog open.
+            m = Sale("B2001", "B2001");
+            bool open = false;
+            On<PaymentForm>(p => { Enter(p, "textBox1", Wallet, "textBox1_KeyDown"); open = p.DialogResult == DialogResult.None; });
+            On<CheckoutForm>(c => { Driver.Key(c, "xj_KeyDown", Keys.Enter); Driver.Key(c, "xj_KeyDown", Keys.Escape); });
+            F12(m);
+            Assert.True(open);
+            Assert.Equal(new[] { "支付失败" }, d.Messages);
             m.Dispose();
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using pos;
@@ -25,9 +26,11 @@ namespace Tests
             bool passOpenAfterEnter = false;
             string boxAfterEnter = null;
             Driver msg = null;
+            pass dialog = null;
             Driver d = new Driver();
             using (d.On<pass>(p =>
             {
+                dialog = p;
                 TextBox box = Driver.Get<TextBox>(p, "textBox1");
                 box.Text = password;
                 // The message box opens inside this handler, so a driver of its own answers it.
@@ -41,12 +44,16 @@ namespace Tests
             Assert.Equal("H0002", PublicValue.MemberNumber);
             Assert.Equal(accepted ? DialogResult.OK : DialogResult.None, f.DialogResult);
             Assert.Equal(!accepted, passOpenAfterEnter);
+            Assert.True(dialog.IsDisposed);
             if (!accepted)
             {
                 Assert.Equal(new[] { "wrong password" }, d.Messages.Concat(msg.Messages));
                 Assert.Equal("", boxAfterEnter);
             }
             f.Dispose();
+            // A dialog the program left to the finalizer can fail there under Mono and end the run.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
         }
     }
 }

@@ -81,7 +81,6 @@ namespace Tests
         public readonly List<string> Messages = new List<string>();
         private readonly Dictionary<Type, Action<Form>> handlers = new Dictionary<Type, Action<Form>>();
         private readonly HashSet<Form> seen = new HashSet<Form>();
-        private readonly List<Form> handled = new List<Form>();
         private readonly Timer timer = new Timer { Interval = 30 };
 
         public Driver()
@@ -111,7 +110,6 @@ namespace Tests
                     // Run from the form's message loop, not inside this tick: a timer does not
                     // tick again while its handler runs, and the action may open another dialog.
                     Form form = f;
-                    handled.Add(form);
                     form.BeginInvoke(new Action(() => handlers[form.GetType()](form)));
                 }
             }
@@ -121,8 +119,7 @@ namespace Tests
         {
             timer.Stop();
             timer.Dispose();
-            // A dialog left to the finalizer takes its owner's layout there, which fails under Mono.
-            handled.ForEach(f => f.Dispose());
+            seen.Clear();
         }
 
         /// <summary>Calls a form's own key handler, as the key press would.</summary>

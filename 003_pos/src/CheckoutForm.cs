@@ -308,6 +308,7 @@ namespace pos
                             {
                                 MessageBox.Show("支付失败");
                             }
+                            zf.Dispose();
                         }
                         else {
                             MessageBox.Show("金额不够，不能结算");
@@ -365,6 +366,7 @@ namespace pos
                                     {
                                         MessageBox.Show("支付失败");
                                     }
+                                    zf.Dispose();
                                 }
                             }
                             else
@@ -489,6 +491,7 @@ namespace pos
                         zf9.Text = ers["zf9"].ToString();
                         zhaoling.Text = ers["zhaoling"].ToString();
                     }
+                    quanForm.Dispose();
                     break;
                 case Keys.F2:
                     // F2 opens PaymentForm straight away, without the sum checks that Enter makes.
@@ -517,6 +520,7 @@ namespace pos
                         }
                         this.DialogResult = DialogResult.OK;
                     }
+                    payForm.Dispose();
                     break;
             }
         }

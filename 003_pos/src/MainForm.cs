@@ -161,7 +161,7 @@ namespace pos
                     {
                         PublicValue.MemberCard = "";
                         PublicValue.quan_Amount = "";
-                        PublicValue.jds_discountAmount = "";
+                        PublicValue.jds_discountAmount = null;
                         NewSale();
                     }
                     break;

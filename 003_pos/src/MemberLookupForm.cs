@@ -185,6 +185,7 @@ namespace pos
                                         {
                                             DialogResult = DialogResult.OK;
                                         }
+                                        p.Dispose();
                                     }
 
                                 }
@@ -213,6 +214,7 @@ namespace pos
                                     {
                                         DialogResult = DialogResult.OK;
                                     }
+                                    p.Dispose();
                                 }
                             }
                         }
