@@ -79,7 +79,7 @@ namespace pos
             if (g_dif == "3") searchtxt = "%" + EscapeSql(PublicValue.ProductCode) + "%";
             string listtop = "50";
             String ls_bmbh = EscapeSql(g_bmbh);
-            if (checkBox2.Checked == true)  g_my_store = "N";
+            if (checkBox2.Checked == true)  g_my_store = "Y";
 
             string sql = "SELECT top " + g_top + " ISNULL(B.bmbh, '" + ls_bmbh + "') bmbh , dbo.F_GET_BMMC_BY_BMBH(ISNULL(B.bmbh, '" + ls_bmbh + "')) bmmc ,csmc ,  spkh ,  ksmc , jldw , ysbh ,  ysmc , bxbh ,  bxmc , CMBT , cmbh,B.bqkc";
                 sql = sql+ ",a.spbh,cmdmlwz,A.dpjg,A.lsjg,tmbh";
@@ -157,7 +157,7 @@ namespace pos
                 string jgzzpzh = body22["body"]["jgzzpzh"].ToString();
                 string zke = Convert.ToString(Convert.ToDecimal(body22["body"]["lsj"].ToString()) * 1 - Convert.ToDecimal(body22["body"]["dj"].ToString()));
                 
-                String Sptmp = "{\"spkh\":\"" + spkh + "\",\"spmc\":\"" + spmc + "\",\"ysbh\":\"" + ysbh + "\",\"ysmc\":\"" + ysmc + "\",\"cmbt\":\"" + cmbt + "\",\"bxbh\":\"" + bxbh + "\",\"jldw\":\"" + jldw + "\",\"lsjg\":\"" + lsjg + "\",\"dj\":\"" + dj + "\",\"bqkc\":\"" + bqkc + "\",\"zkl\":\"" + zkl + "\",\"spbh\":\"" + spbh + "\",\"yslsh\":\"" + yslsh + "\",\"cmbh\":\"" + cmbh + "\",\"bxmc\":\"" + bxmc + "\",\"lsh\":\"" + lsh + "\",\"lshjl\":\"" + lshjl + "\",\"tmbh\":\"" + tmbh + "\",\"yslsj\":\"" + yslsj + "\",\"yszkl\":\"" + yszkl + "\",\"ybcxfabh\":\"" + ybcxfabh + "\",\"cmzbm\":\"" + cmzbm + "\",\"gszdj\":\"" + gszdj + "\",\"zklb\":\"" + zklb + "\",\"lshyj\":\"" + lshyj + "\",\"lshyzk\":\"" + lshyzk + "\",\"jgzzpzh\":\"" + jgzzpzh + "\",\"zke\":\"" + zke + "\",\"lsfs\":\"" + lsfs + "\",\"lsfsmc\":\"" + lsfsmc + "\",\"yyyh\":\"" + g_dgbh + "\"}";
+                String Sptmp = new JObject { { "spkh", spkh }, { "spmc", spmc }, { "ysbh", ysbh }, { "ysmc", ysmc }, { "cmbt", cmbt }, { "bxbh", bxbh }, { "jldw", jldw }, { "lsjg", lsjg }, { "dj", dj }, { "bqkc", bqkc }, { "zkl", zkl }, { "spbh", spbh }, { "yslsh", yslsh }, { "cmbh", cmbh }, { "bxmc", bxmc }, { "lsh", lsh }, { "lshjl", lshjl }, { "tmbh", tmbh }, { "yslsj", yslsj }, { "yszkl", yszkl }, { "ybcxfabh", ybcxfabh }, { "cmzbm", cmzbm }, { "gszdj", gszdj }, { "zklb", zklb }, { "lshyj", lshyj }, { "lshyzk", lshyzk }, { "jgzzpzh", jgzzpzh }, { "zke", zke }, { "lsfs", lsfs }, { "lsfsmc", lsfsmc }, { "yyyh", g_dgbh } }.ToString(Formatting.None);
                 PublicValue.pos_tmp_data=Sptmp;
                 ls_return = "1";
             }
@@ -183,7 +183,7 @@ namespace pos
             string searchtxt = EscapeSql(buqu) + "%";
             string listtop = "50";
             String ls_bmbh = EscapeSql(g_bmbh);
-            if (checkBox2.Checked == true) g_my_store = "N";
+            if (checkBox2.Checked == true) g_my_store = "Y";
 
             Keys key = e.KeyCode;//方向键
 

@@ -260,13 +260,14 @@ namespace pos
 
             string picfileName = "";
 
-            picfileName = Path.Combine("D:\\", "test_1.jpg");
+            picfileName = Path.Combine(dir, file_name);
             Bitmap bmp = new Bitmap(picfileName);
 
 
             using (MemoryStream ms = new MemoryStream())
             {
                 bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);//指定文件格式
+                bmp.Dispose();
                 byte[] arr = new byte[ms.Length];
                 // Save leaves the position at the end, so without this reset Read would copy
                 // nothing.
@@ -302,8 +303,8 @@ namespace pos
         }
 
         /// <summary>
-        /// Uses SQL authentication and returns only the first result table. Any failure returns an
-        /// empty DataTable with no columns, so failure looks like an empty result.
+        /// Uses SQL authentication and returns only the first result table. Any failure shows a
+        /// message box and returns an empty DataTable with no columns.
         /// </summary>
         public DataTable QueryStatistics(string Server_ip, string Server_db, string Server_uid, string Server_pwd, string sql)
         {
@@ -327,7 +328,7 @@ namespace pos
             }
             catch (Exception ex)
             {
-                Console.WriteLine("网络异常!");
+                MessageBox.Show("网络异常!");
             }
             finally
             {
@@ -352,7 +353,7 @@ namespace pos
             string result = "";
             HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
             req.Method = "POST";
-            req.ContentType = "json";
+            req.ContentType = sContentType;
             byte[] postBytes = Encoding.UTF8.GetBytes(str);
             req.ContentLength = postBytes.Length;
             using (Stream stream = req.GetRequestStream())
@@ -665,6 +666,7 @@ namespace pos
             }
             catch (Exception)
             {
+                MessageBox.Show("服务器请求失败");
                 return "";
             }
         }
@@ -697,6 +699,7 @@ namespace pos
             }
             catch (Exception)
             {
+                MessageBox.Show("服务器请求失败");
                 return "";
             }
         }
@@ -752,17 +755,19 @@ namespace pos
             byte[] c = new byte[32];
             b[0] = (byte)(qwm / 256);
             b[1] = (byte)(qwm % 256);
-            FileStream aFile = new FileStream(filename, FileMode.Open, FileAccess.Read);
-            // Both bytes of qwm must be at least 161, or the offset turns negative and Seek
-            // throws. For example, qwm 45217 gives bytes 176 and 161, so the offset is 32 * (15 *
-            // 94 + 0) = 45120.
-            long address = 32 * ((b[0] - 161) * 94 + b[1] - 161);
-            aFile.Seek(address, SeekOrigin.Begin);
-            // The file must hold 32 bytes past the offset, because ReadByte's -1 at the end makes
-            // Convert.ToByte throw.
-            for (i = 0; i < 32; i++)
-                c[i] = Convert.ToByte(aFile.ReadByte());
-            aFile.Close();
+            using (FileStream aFile = new FileStream(filename, FileMode.Open, FileAccess.Read))
+            {
+                // Both bytes of qwm must be at least 161, or the offset turns negative and Seek
+                // throws. For example, qwm 45217 gives bytes 176 and 161, so the offset is 32 * (15 *
+                // 94 + 0) = 45120.
+                long address = 32 * ((b[0] - 161) * 94 + b[1] - 161);
+                aFile.Seek(address, SeekOrigin.Begin);
+                // The file must hold 32 bytes past the offset, because ReadByte's -1 at the end makes
+                // Convert.ToByte throw.
+                for (i = 0; i < 32; i++)
+                    c[i] = Convert.ToByte(aFile.ReadByte());
+                aFile.Close();
+            }
             return 0;
 
         }
