@@ -169,7 +169,9 @@ namespace Tests
                 Enter(c, "zf1", "20", "zf1_KeyDown");
                 Driver.Key(c, "xj_KeyDown", Keys.Enter);
                 Assert.Equal(DialogResult.None, c.DialogResult);
-                Driver.Key(c, "xj_KeyDown", Keys.Escape);
+                // Escape in a box other than cash cancels as well: the unpaid sale stays in the main window.
+                Driver.Key(c, "gwq_KeyDown", Keys.Escape);
+                Assert.Equal(DialogResult.Cancel, c.DialogResult);
             });
             F12(m);
             Assert.Equal(new[] { "金额不能为负数", "金额不够", "金额不够，不能结算" }, d.Messages);

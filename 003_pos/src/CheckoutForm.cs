@@ -725,9 +725,8 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                // Escape in these boxes closes the form with OK; only Escape in xj closes it with
-                // Cancel.
-                this.DialogResult = DialogResult.OK;
+                // Escape in these boxes cancels the checkout, as it does in xj.
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -741,7 +740,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -755,7 +754,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -769,7 +768,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -783,7 +782,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -797,7 +796,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -811,7 +810,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -824,7 +823,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -838,7 +837,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -852,7 +851,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -866,7 +865,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -880,7 +879,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
 
@@ -894,7 +893,7 @@ namespace pos
             }
             if (lkey == Keys.Escape)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
             }
         }
     }
