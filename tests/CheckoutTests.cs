@@ -226,12 +226,13 @@ namespace Tests
         }
 
         [Fact]
-        public void PaymentForm_UnknownCodeAborts_RefusedSaleTakesRevocationPath_PendingSettledByPayQuery_NextRefusedSaleStaysOpen()
+        public void PaymentForm_UnknownCodeAborts_RefusedSaleTakesRevocationPath_PendingSettledByPayQuery_RefusedSaleOrFailedQueryAbortsWithMessage()
         {
             // Two coats where the department has one: the server refuses the sale after the payment,
-            // and the coupon consumed for it is revoked by the payment code.
+            // and the coupon consumed for it is revoked by the payment code. Paid once more, the sale
+            // is refused again and there is no coupon left to revoke.
             MainForm m = Sale("B2001", "B2001");
-            string[] codes = { "999", Wallet };
+            string[] codes = { "999", Wallet, Wallet };
             int n = 0;
             On<CouponRedemptionForm>(q => { Enter(q, "textBox1", "JDS10001", "textBox1_KeyDown_1"); Enter(q, "textBox1", "", "textBox1_KeyDown_1"); });
             On<PaymentForm>(p =>
@@ -244,11 +245,13 @@ namespace Tests
                 Driver.Key(c, "xj_KeyDown", Keys.Enter);
                 Driver.Key(c, "xj_KeyDown", Keys.F1);
                 Driver.Key(c, "xj_KeyDown", Keys.Enter);
+                Driver.Key(c, "xj_KeyDown", Keys.Enter);
                 Driver.Key(c, "xj_KeyDown", Keys.Escape);
             });
             F12(m);
+            string stock = "stock of B2001-02-M in department 01 is 1, the sale needs 2";
             Assert.Equal(new[] { "invalid payment code 999", "支付失败" }, d.Messages.Take(2));
-            Assert.Equal(new[] { "coupon JDS10001 revoked", "stock of B2001-02-M in department 01 is 1, the sale needs 2", "支付失败" }, d.Messages.Skip(d.Messages.Count - 3));
+            Assert.Equal(new[] { "coupon JDS10001 revoked", stock, "支付失败", stock, "支付失败" }, d.Messages.Skip(d.Messages.Count - 5));
             Assert.Null(PublicValue.VoucherNumber);
             m.Dispose();
 
@@ -261,15 +264,30 @@ namespace Tests
             Assert.Contains("单号:" + PublicValue.VoucherNumber + "\n", Receipt());
             m.Dispose();
 
-            // After that completed sale, a sale the server refuses without a voucher leaves the
-            // payment dialog open.
+            // After that completed sale, a sale the server refuses without a voucher ends the payment
+            // dialog with the server's message, paid by Pay or settled by PayQuery.
             m = Sale("B2001", "B2001");
-            bool open = false;
-            On<PaymentForm>(p => { Enter(p, "textBox1", Wallet, "textBox1_KeyDown"); open = p.DialogResult == DialogResult.None; });
+            d.Messages.Clear();
+            codes = new[] { Wallet, Pending, Pending };
+            n = 0;
+            On<PaymentForm>(p =>
+            {
+                Enter(p, "textBox1", codes[n++], "textBox1_KeyDown");
+                Assert.Equal(DialogResult.Abort, p.DialogResult);
+            });
+            On<CheckoutForm>(c => { Driver.Key(c, "xj_KeyDown", Keys.Enter); Driver.Key(c, "xj_KeyDown", Keys.Enter); Driver.Key(c, "xj_KeyDown", Keys.Escape); });
+            F12(m);
+            Assert.Equal(new[] { stock, "支付失败", stock, "支付失败" }, d.Messages);
+            m.Dispose();
+
+            // A pending payment that PayQuery finds failed does so too: twelve coats are more than
+            // the pending code has left.
+            m = Sale(Enumerable.Repeat("B2001", 12).ToArray());
+            d.Messages.Clear();
             On<CheckoutForm>(c => { Driver.Key(c, "xj_KeyDown", Keys.Enter); Driver.Key(c, "xj_KeyDown", Keys.Escape); });
             F12(m);
-            Assert.True(open);
-            Assert.Equal(new[] { "支付失败" }, d.Messages);
+            Assert.Equal(new[] { "payment failed: insufficient balance", "支付失败" }, d.Messages);
+            Assert.Equal(3, n);
             m.Dispose();
         }
     }

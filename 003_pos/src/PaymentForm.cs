@@ -47,8 +47,8 @@ namespace pos
         private string wechatPayCompanyId;
         /// <summary>
         /// On Return, charges the scanned code with Pay and then records the sale. The dialog ends
-        /// with OK and VoucherNumber set, or with Abort when payment is refused without a trade
-        /// number or a coupon revocation succeeds.
+        /// with OK and VoucherNumber set, or with Abort and the server's message when payment is
+        /// refused without a trade number, PayQuery refuses it, or the sale is not recorded.
         /// </summary>
         private void textBox1_KeyDown(object sender, KeyEventArgs e)
         {
@@ -152,8 +152,8 @@ namespace pos
                     // PublicValue.VoucherNumber once ShowDialog returns. Otherwise the coupon tied
                     // to the scanned code is revoked, but only when jds_discountAmount is above
                     // zero. Convert.ToDecimal gives 0 for a null string, so null skips revocation,
-                    // while an empty string throws FormatException. With no discount, DialogResult
-                    // stays unset and the dialog stays open.
+                    // while an empty string throws FormatException. Either way the recording
+                    // message shows and the dialog ends with Abort.
                     if (o2["code"].ToString() == "Y")
                     {
                         string pzh = o2["pzh"].ToString();
@@ -176,8 +176,7 @@ namespace pos
                                 new JProperty("revocationurl", consumeurl)));
                             string strl3 = c.wfPostDataToUrl(obj3, posurl);
                             JObject o3 = (JObject)JsonConvert.DeserializeObject(strl3);
-                            // Abort is set only when revocation succeeds. If it fails, only the
-                            // recording message shows and the dialog stays open.
+                            // The revocation message shows only when revocation succeeds.
                             if (o3["code"].ToString() == "Y")
                             {
                                     DialogResult = DialogResult.Abort;
@@ -185,6 +184,8 @@ namespace pos
                             }
                             MessageBox.Show(o2["message"].ToString());
                         }
+                        else MessageBox.Show(o2["message"].ToString());
+                        DialogResult = DialogResult.Abort;
                     }
                 }
                 else
@@ -218,8 +219,8 @@ namespace pos
                             new JProperty("bmbh", g_bmbh),
                             new JProperty("qdid", g_qdid),
                             new JProperty("out_trade_no", o["payjyh"].ToString())));
-                        // PayQuery is sent once. A non-Y reply leaves DialogResult unset and shows
-                        // no message.
+                        // PayQuery is sent once. A non-Y reply shows its message and ends the dialog
+                        // with Abort.
                         string str2 = c.wfPostDataToUrl(obj2, posurl);
                         JObject o1 = (JObject)JsonConvert.DeserializeObject(str2);
                         if (o1["code"].ToString() == "Y")
@@ -291,7 +292,14 @@ namespace pos
                                     }
                                     MessageBox.Show(o2["message"].ToString());
                                 }
+                                else MessageBox.Show(o2["message"].ToString());
+                                DialogResult = DialogResult.Abort;
                             }
+                        }
+                        else
+                        {
+                            MessageBox.Show(o1["message"].ToString());
+                            DialogResult = System.Windows.Forms.DialogResult.Abort;
                         }
 
                     }
