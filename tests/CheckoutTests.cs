@@ -120,7 +120,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CouponF1_VoucherLowersLinesFromTheLast_CheckoutReloadsAndSaleIsPaid()
+        public void CouponF1_VoucherLowersLinesFromTheLast_CheckoutReloadsAndSaleIsPaid_NextSaleVoucherOnItsOwnTotal()
         {
             MainForm m = Sale("A1001", "A1001");
             // The second tee was priced down to 15 by hand: the 20 voucher empties it and takes 5 off the first.
@@ -153,6 +153,13 @@ namespace Tests
             F12(m);
             Assert.Matches(@"合计\s+94\n", Receipt());
             Assert.True(quan.IsDisposed && pay.IsDisposed);
+
+            // The next sale's voucher is reckoned on that sale's own total: 20% off 99, not off 114.
+            Enter(m, "textBox1", "A1001", "textBox1_KeyDown");
+            On<CouponRedemptionForm>(q => { Enter(q, "textBox1", "JDS20001", "textBox1_KeyDown_1"); Enter(q, "textBox1", "", "textBox1_KeyDown_1"); });
+            On<CheckoutForm>(c => { Driver.Key(c, "xj_KeyDown", Keys.F1); shown = Text(c, "label2"); Driver.Key(c, "xj_KeyDown", Keys.Escape); });
+            F12(m);
+            Assert.Equal("79.2", shown);
             m.Dispose();
         }
 

@@ -460,7 +460,7 @@ namespace pos
                 case Keys.F1:
                     PublicValue.PaymentAmount = label2.Text;
                     // quan_Amount keeps the total from the first F1 press and is cleared only
-                    // after an F2 payment succeeds, so later F1 presses leave it unchanged.
+                    // once the sale is completed, so later F1 presses leave it unchanged.
                     if (PublicValue.quan_Amount == null || PublicValue.quan_Amount == "") PublicValue.quan_Amount = label2.Text;
                     PublicValue.quan_ret_Amount = label2.Text;
                     //======这里可用json写法,唉 随便了  直接自己乱写哈哈
