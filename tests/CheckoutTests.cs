@@ -120,7 +120,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CouponF1_VoucherLowersLinesFromTheLast_CheckoutReloadsAndSaleIsPaid()
+        public void CouponF1_VoucherLowersLinesFromTheLast_CheckoutReloadsAndSaleIsPaid_NextSaleVoucherOnItsOwnTotal()
         {
             MainForm m = Sale("A1001", "A1001");
             // The second tee was priced down to 15 by hand: the 20 voucher empties it and takes 5 off the first.
@@ -153,6 +153,13 @@ namespace Tests
             F12(m);
             Assert.Matches(@"合计\s+94\n", Receipt());
             Assert.True(quan.IsDisposed && pay.IsDisposed);
+
+            // The next sale's voucher is reckoned on that sale's own total: 20% off 99, not off 114.
+            Enter(m, "textBox1", "A1001", "textBox1_KeyDown");
+            On<CouponRedemptionForm>(q => { Enter(q, "textBox1", "JDS20001", "textBox1_KeyDown_1"); Enter(q, "textBox1", "", "textBox1_KeyDown_1"); });
+            On<CheckoutForm>(c => { Driver.Key(c, "xj_KeyDown", Keys.F1); shown = Text(c, "label2"); Driver.Key(c, "xj_KeyDown", Keys.Escape); });
+            F12(m);
+            Assert.Equal("79.2", shown);
             m.Dispose();
         }
 
@@ -169,7 +176,9 @@ namespace Tests
                 Enter(c, "zf1", "20", "zf1_KeyDown");
                 Driver.Key(c, "xj_KeyDown", Keys.Enter);
                 Assert.Equal(DialogResult.None, c.DialogResult);
-                Driver.Key(c, "xj_KeyDown", Keys.Escape);
+                // Escape in a box other than cash cancels as well: the unpaid sale stays in the main window.
+                Driver.Key(c, "gwq_KeyDown", Keys.Escape);
+                Assert.Equal(DialogResult.Cancel, c.DialogResult);
             });
             F12(m);
             Assert.Equal(new[] { "金额不能为负数", "金额不够", "金额不够，不能结算" }, d.Messages);
@@ -224,12 +233,13 @@ namespace Tests
         }
 
         [Fact]
-        public void PaymentForm_UnknownCodeAborts_RefusedSaleTakesRevocationPath_PendingSettledByPayQuery_NextRefusedSaleStaysOpen()
+        public void PaymentForm_UnknownCodeAborts_RefusedSaleTakesRevocationPath_PendingSettledByPayQuery_RefusedSaleOrFailedQueryAbortsWithMessage()
         {
             // Two coats where the department has one: the server refuses the sale after the payment,
-            // and the coupon consumed for it is revoked by the payment code.
+            // and the coupon consumed for it is revoked by the payment code. Paid once more, the sale
+            // is refused again and there is no coupon left to revoke.
             MainForm m = Sale("B2001", "B2001");
-            string[] codes = { "999", Wallet };
+            string[] codes = { "999", Wallet, Wallet };
             int n = 0;
             On<CouponRedemptionForm>(q => { Enter(q, "textBox1", "JDS10001", "textBox1_KeyDown_1"); Enter(q, "textBox1", "", "textBox1_KeyDown_1"); });
             On<PaymentForm>(p =>
@@ -242,11 +252,13 @@ namespace Tests
                 Driver.Key(c, "xj_KeyDown", Keys.Enter);
                 Driver.Key(c, "xj_KeyDown", Keys.F1);
                 Driver.Key(c, "xj_KeyDown", Keys.Enter);
+                Driver.Key(c, "xj_KeyDown", Keys.Enter);
                 Driver.Key(c, "xj_KeyDown", Keys.Escape);
             });
             F12(m);
+            string stock = "stock of B2001-02-M in department 01 is 1, the sale needs 2";
             Assert.Equal(new[] { "invalid payment code 999", "支付失败" }, d.Messages.Take(2));
-            Assert.Equal(new[] { "coupon JDS10001 revoked", "stock of B2001-02-M in department 01 is 1, the sale needs 2", "支付失败" }, d.Messages.Skip(d.Messages.Count - 3));
+            Assert.Equal(new[] { "coupon JDS10001 revoked", stock, "支付失败", stock, "支付失败" }, d.Messages.Skip(d.Messages.Count - 5));
             Assert.Null(PublicValue.VoucherNumber);
             m.Dispose();
 
@@ -259,15 +271,30 @@ namespace Tests
             Assert.Contains("单号:" + PublicValue.VoucherNumber + "\n", Receipt());
             m.Dispose();
 
-            // After that completed sale, a sale the server refuses without a voucher leaves the
-            // payment dialog open.
+            // After that completed sale, a sale the server refuses without a voucher ends the payment
+            // dialog with the server's message, paid by Pay or settled by PayQuery.
             m = Sale("B2001", "B2001");
-            bool open = false;
-            On<PaymentForm>(p => { Enter(p, "textBox1", Wallet, "textBox1_KeyDown"); open = p.DialogResult == DialogResult.None; });
+            d.Messages.Clear();
+            codes = new[] { Wallet, Pending, Pending };
+            n = 0;
+            On<PaymentForm>(p =>
+            {
+                Enter(p, "textBox1", codes[n++], "textBox1_KeyDown");
+                Assert.Equal(DialogResult.Abort, p.DialogResult);
+            });
+            On<CheckoutForm>(c => { Driver.Key(c, "xj_KeyDown", Keys.Enter); Driver.Key(c, "xj_KeyDown", Keys.Enter); Driver.Key(c, "xj_KeyDown", Keys.Escape); });
+            F12(m);
+            Assert.Equal(new[] { stock, "支付失败", stock, "支付失败" }, d.Messages);
+            m.Dispose();
+
+            // A pending payment that PayQuery finds failed does so too: twelve coats are more than
+            // the pending code has left.
+            m = Sale(Enumerable.Repeat("B2001", 12).ToArray());
+            d.Messages.Clear();
             On<CheckoutForm>(c => { Driver.Key(c, "xj_KeyDown", Keys.Enter); Driver.Key(c, "xj_KeyDown", Keys.Escape); });
             F12(m);
-            Assert.True(open);
-            Assert.Equal(new[] { "支付失败" }, d.Messages);
+            Assert.Equal(new[] { "payment failed: insufficient balance", "支付失败" }, d.Messages);
+            Assert.Equal(3, n);
             m.Dispose();
         }
     }
