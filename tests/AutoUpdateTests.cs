@@ -11,11 +11,45 @@ namespace Tests
 {
     public class AutoUpdateTests
     {
-        // The update job as a user starts it: autoUpdate.exe run from a copy of the POS folder downloads
-        // [upload] down_url, copies the zip's files over the folder, removes the zip, the leftovers and
-        // autoupload, and starts the new pos.exe.
+        // The update job as a user starts it: autoUpdate.exe run from a copy of the POS folder closes the
+        // running pos, downloads [upload] down_url, copies the zip's files over the folder, removes the zip,
+        // the leftovers and autoupload, and starts the new pos.exe.
         [Fact]
         public void UpdateReplacesFilesAndStartsPos()
+        {
+            Update(true, (posDir, tmp, updater, pos) =>
+            {
+                Assert.True(updater.WaitForExit(60000), "autoUpdate.exe did not exit");
+                string mark = Path.Combine(posDir, "started.txt");
+                for (int i = 0; i < 100 && !File.Exists(mark); i++) Thread.Sleep(100);
+
+                Assert.True(pos.WaitForExit(5000), "the running pos was not closed");
+                Assert.Equal("new", File.ReadAllText(Path.Combine(posDir, "data.txt")));
+                Assert.True(File.Exists(mark), "pos.exe was not started");
+                Assert.False(File.Exists(Path.Combine(tmp, "pos_update.zip")));
+                Assert.False(File.Exists(Path.Combine(posDir, "pos_update.zip")));
+                Assert.False(File.Exists(Path.Combine(posDir, "stale.txt")));
+                Assert.False(Directory.Exists(Path.Combine(posDir, "autoupload")));
+            });
+        }
+
+        // The download fails (the zip is not on the server): the running pos is left running and the
+        // folder's files stay as they were.
+        [Fact]
+        public void FailedDownloadLeavesPosRunning()
+        {
+            Update(false, (posDir, tmp, updater, pos) =>
+            {
+                // The updater removes the folder's leftover zip before it downloads.
+                for (int i = 0; i < 300 && File.Exists(Path.Combine(posDir, "pos_update.zip")); i++) Thread.Sleep(100);
+                Assert.False(pos.WaitForExit(3000), "the running pos was closed");
+                Assert.Equal("old", File.ReadAllText(Path.Combine(posDir, "data.txt")));
+            });
+        }
+
+        // Runs autoUpdate.exe in a copy of the POS folder against the stand-in, which serves the update zip
+        // only when published, while a process named pos stands for the running POS.
+        private static void Update(bool published, Action<string, string, Process, Process> check)
         {
             string root = Path.Combine(Path.GetTempPath(), "autoupdate-" + Guid.NewGuid().ToString("N"));
             string posDir = Path.Combine(root, "pos"), tmp = Path.Combine(root, "tmp"), src = Path.Combine(root, "src"), files = Path.Combine(root, "files");
@@ -39,35 +73,33 @@ namespace Tests
             CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(options,
                 "class P { static void Main() { System.IO.File.WriteAllText(\"started.txt\", \"pos\"); } }");
             Assert.Empty(built.Errors);
-            new FastZip().CreateZip(Path.Combine(files, "pos_update.zip"), src, false, null);
+            if (published) new FastZip().CreateZip(Path.Combine(files, "pos_update.zip"), src, false, null);
+            File.Copy("/bin/sleep", Path.Combine(tmp, "pos"));
 
             // The stand-in store server serves the zip from its files folder.
             string store = Path.Combine(PosFixture.Bin, "StoreServer");
             var ssi = new ProcessStartInfo("mono", string.Format("StoreServer.exe {0} {1} data.json \"{2}\"", port, sqlPort, files))
                 { WorkingDirectory = store, UseShellExecute = false, RedirectStandardOutput = true };
-            Process server = Process.Start(ssi);
+            Process server = Process.Start(ssi), pos = null, updater = null;
             try
             {
                 Assert.Equal("ready", server.StandardOutput.ReadLine());
+                pos = Process.Start(new ProcessStartInfo(Path.Combine(tmp, "pos"), "60") { UseShellExecute = false });
                 var psi = new ProcessStartInfo("mono", "autoUpdate.exe") { WorkingDirectory = posDir, UseShellExecute = false };
                 psi.EnvironmentVariables["MONO_IOMAP"] = "all";
                 psi.EnvironmentVariables["TMPDIR"] = tmp;
-                using (Process p = Process.Start(psi))
-                    Assert.True(p.WaitForExit(60000), "autoUpdate.exe did not exit");
-                string mark = Path.Combine(posDir, "started.txt");
-                for (int i = 0; i < 100 && !File.Exists(mark); i++) Thread.Sleep(100);
-
-                Assert.Equal("new", File.ReadAllText(Path.Combine(posDir, "data.txt")));
-                Assert.True(File.Exists(mark), "pos.exe was not started");
-                Assert.False(File.Exists(Path.Combine(tmp, "pos_update.zip")));
-                Assert.False(File.Exists(Path.Combine(posDir, "pos_update.zip")));
-                Assert.False(File.Exists(Path.Combine(posDir, "stale.txt")));
-                Assert.False(Directory.Exists(Path.Combine(posDir, "autoupload")));
+                updater = Process.Start(psi);
+                check(posDir, tmp, updater, pos);
             }
             finally
             {
-                server.Kill();
-                server.Dispose();
+                foreach (Process p in new[] { updater, pos, server })
+                    if (p != null)
+                    {
+                        if (!p.HasExited) p.Kill();
+                        p.WaitForExit();
+                        p.Dispose();
+                    }
                 Directory.Delete(root, true);
             }
         }

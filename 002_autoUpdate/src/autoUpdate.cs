@@ -121,7 +121,7 @@ namespace autoUpdate
                 }
             }
 
-            DownloadFile(filename, LastUpManualTime);
+            if (!DownloadFile(filename, LastUpManualTime)) return;
 
             //关闭pos进程
             Process[] p = Process.GetProcessesByName("pos");
@@ -189,7 +189,7 @@ namespace autoUpdate
         /// </summary>
         /// <param name="FileName">下载后的文件名</param>
         /// <param name="strUrl">下载时的URL</param>
-        void DownloadFile(string FileName, string strUrl)
+        bool DownloadFile(string FileName, string strUrl)
         {
             HttpWebRequest myReq;
             HttpWebResponse myResp = null;
@@ -208,7 +208,7 @@ namespace autoUpdate
                 myReq = (HttpWebRequest)HttpWebRequest.Create(strUrl);
 
                 myResp = (HttpWebResponse)myReq.GetResponse();
-                if(myResp==null)return;
+                if(myResp==null)return false;
 
                 DateTime lastModifed = myResp.LastModified;
 
@@ -230,11 +230,14 @@ namespace autoUpdate
                 fs.Close();
                 ns.Close();
                 File.SetLastWriteTime(dir, lastModifed);
-
+                return true;
             }
-            catch (System.Exception)
+            catch (System.Exception err)
             {
                 if(myResp!=null)myResp.Close();
+                MessageBox.Show(err.Message);
+                Application.Exit();
+                return false;
             }
         }
 
