@@ -193,6 +193,8 @@ namespace autoUpdate
         {
             HttpWebRequest myReq;
             HttpWebResponse myResp = null;
+            System.IO.Stream ns = null;
+            System.IO.FileStream fs = null;
             System.Globalization.DateTimeFormatInfo myDateFormatInfo = null;
             System.Globalization.CultureInfo newCulture = null;
             try
@@ -214,8 +216,8 @@ namespace autoUpdate
 
                 long totalBytes = myResp.ContentLength;
                 progressBar1.Maximum = Convert.ToInt32(totalBytes);
-                System.IO.Stream ns = myResp.GetResponseStream();
-                System.IO.FileStream fs = new System.IO.FileStream(dir, System.IO.FileMode.Create);
+                ns = myResp.GetResponseStream();
+                fs = new System.IO.FileStream(dir, System.IO.FileMode.Create);
                 int totalDownloadedByte = 0;
                 byte[] buffer = new byte[1024];
                 int bytesRead = ns.Read(buffer, 0, buffer.Length);
@@ -234,6 +236,8 @@ namespace autoUpdate
             }
             catch (System.Exception err)
             {
+                if(fs!=null)fs.Close();
+                if(ns!=null)ns.Close();
                 if(myResp!=null)myResp.Close();
                 MessageBox.Show(err.Message);
                 Application.Exit();
