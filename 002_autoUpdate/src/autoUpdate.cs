@@ -215,7 +215,7 @@ namespace autoUpdate
                 DateTime lastModifed = myResp.LastModified;
 
                 long totalBytes = myResp.ContentLength;
-                progressBar1.Maximum = Convert.ToInt32(totalBytes);
+                progressBar1.Maximum = Convert.ToInt32(Math.Max(totalBytes, 0));
                 ns = myResp.GetResponseStream();
                 fs = new System.IO.FileStream(dir, System.IO.FileMode.Create);
                 int totalDownloadedByte = 0;
@@ -226,7 +226,7 @@ namespace autoUpdate
                     totalDownloadedByte = bytesRead + totalDownloadedByte;
                     Application.DoEvents();
                     fs.Write(buffer, 0, bytesRead);
-                    progressBar1.Value = totalDownloadedByte;
+                    progressBar1.Value = Math.Min(totalDownloadedByte, progressBar1.Maximum);
                     bytesRead = ns.Read(buffer, 0, buffer.Length);
                 }
                 fs.Close();
