@@ -368,6 +368,7 @@ namespace autoUpdate
                     {
                         continue;
                     }
+                    Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
                     FileStream streamWriter = File.Create(targetPath);
                     int size = 2048;
                     byte[] data = new byte[2048];
