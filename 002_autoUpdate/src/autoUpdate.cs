@@ -355,6 +355,7 @@ namespace autoUpdate
         {
             ICSharpCode.SharpZipLib.Zip.ZipInputStream myZis = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(filename));
             ICSharpCode.SharpZipLib.Zip.ZipEntry ze;
+            using (myZis)
             while ((ze = myZis.GetNextEntry()) != null)
             {
                 string directoryName = dirs;
@@ -372,6 +373,7 @@ namespace autoUpdate
                     FileStream streamWriter = File.Create(targetPath);
                     int size = 2048;
                     byte[] data = new byte[2048];
+                    using (streamWriter)
                     while (true)
                     {
                         size = myZis.Read(data, 0, data.Length);
