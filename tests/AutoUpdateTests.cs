@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.CSharp;
@@ -17,7 +18,7 @@ namespace Tests
         [Fact]
         public void UpdateReplacesFilesAndStartsPos()
         {
-            Update(true, (posDir, tmp, updater, pos) =>
+            Update(zip => { }, (posDir, tmp, updater, pos) =>
             {
                 Assert.True(updater.WaitForExit(60000), "autoUpdate.exe did not exit");
                 string mark = Path.Combine(posDir, "started.txt");
@@ -38,7 +39,7 @@ namespace Tests
         [Fact]
         public void FailedDownloadLeavesPosRunning()
         {
-            Update(false, (posDir, tmp, updater, pos) =>
+            Update(File.Delete, (posDir, tmp, updater, pos) =>
             {
                 // The updater removes the folder's leftover zip before it downloads.
                 for (int i = 0; i < 300 && File.Exists(Path.Combine(posDir, "pos_update.zip")); i++) Thread.Sleep(100);
@@ -47,9 +48,22 @@ namespace Tests
             });
         }
 
+        // The zip on the server is damaged (cut in half): pos is closed before unpacking as always, the
+        // error is shown (the updater waits on it) and the folder's files stay as they were.
+        [Fact]
+        public void DamagedZipShowsError()
+        {
+            Update(zip => { byte[] b = File.ReadAllBytes(zip); File.WriteAllBytes(zip, b.Take(b.Length / 2).ToArray()); }, (posDir, tmp, updater, pos) =>
+            {
+                Assert.True(pos.WaitForExit(30000), "the running pos was not closed");
+                Assert.False(updater.WaitForExit(3000), "autoUpdate.exe ended without showing the error");
+                Assert.Equal("old", File.ReadAllText(Path.Combine(posDir, "data.txt")));
+            });
+        }
+
         // Runs autoUpdate.exe in a copy of the POS folder against the stand-in, which serves the update zip
-        // only when published, while a process named pos stands for the running POS.
-        private static void Update(bool published, Action<string, string, Process, Process> check)
+        // as serve leaves it in its files folder, while a process named pos stands for the running POS.
+        private static void Update(Action<string> serve, Action<string, string, Process, Process> check)
         {
             string root = Path.Combine(Path.GetTempPath(), "autoupdate-" + Guid.NewGuid().ToString("N"));
             string posDir = Path.Combine(root, "pos"), tmp = Path.Combine(root, "tmp"), src = Path.Combine(root, "src"), files = Path.Combine(root, "files");
@@ -73,7 +87,8 @@ namespace Tests
             CompilerResults built = new CSharpCodeProvider().CompileAssemblyFromSource(options,
                 "class P { static void Main() { System.IO.File.WriteAllText(\"started.txt\", \"pos\"); } }");
             Assert.Empty(built.Errors);
-            if (published) new FastZip().CreateZip(Path.Combine(files, "pos_update.zip"), src, false, null);
+            new FastZip().CreateZip(Path.Combine(files, "pos_update.zip"), src, false, null);
+            serve(Path.Combine(files, "pos_update.zip"));
             File.Copy("/bin/sleep", Path.Combine(tmp, "pos"));
 
             // The stand-in store server serves the zip from its files folder.

@@ -151,9 +151,9 @@ namespace autoUpdate
                 {
                     System.IO.Directory.CreateDirectory(newDir);
                 }
-                t.UnZip(oldDir, newDir);
                 try
                 {
+                    t.UnZip(oldDir, newDir);
                     System.IO.DirectoryInfo myDir = new System.IO.DirectoryInfo(newDir);
                     System.IO.FileInfo[] myDirInfo = myDir.GetFiles();
                     for (int i = 0; i < myDirInfo.Length; i++)
