@@ -18,7 +18,7 @@ namespace Tests
         [Fact]
         public void UpdateReplacesFilesAndStartsPos()
         {
-            Update(zip => { }, (posDir, tmp, updater, pos) =>
+            Update((zip, tmp) => { }, (posDir, tmp, updater, pos) =>
             {
                 Assert.True(updater.WaitForExit(60000), "autoUpdate.exe did not exit");
                 string mark = Path.Combine(posDir, "started.txt");
@@ -34,16 +34,19 @@ namespace Tests
             });
         }
 
-        // The download fails (the zip is not on the server): the running pos is left running and the
-        // folder's files stay as they were.
+        // The download fails (the zip is no longer on the server; an earlier download of it is still in
+        // the temp folder): nothing is unpacked, the folder's files stay as they were and no pos is started.
         [Fact]
-        public void FailedDownloadLeavesPosRunning()
+        public void FailedDownloadChangesNothing()
         {
-            Update(File.Delete, (posDir, tmp, updater, pos) =>
+            Update((zip, tmp) => File.Move(zip, Path.Combine(tmp, "pos_update.zip")), (posDir, tmp, updater, pos) =>
             {
                 // The updater removes the folder's leftover zip before it downloads.
                 for (int i = 0; i < 300 && File.Exists(Path.Combine(posDir, "pos_update.zip")); i++) Thread.Sleep(100);
-                Assert.False(pos.WaitForExit(3000), "the running pos was closed");
+                string mark = Path.Combine(posDir, "started.txt");
+                for (int i = 0; i < 30 && !File.Exists(mark); i++) Thread.Sleep(100);
+
+                Assert.False(File.Exists(mark), "pos.exe was started");
                 Assert.Equal("old", File.ReadAllText(Path.Combine(posDir, "data.txt")));
             });
         }
@@ -53,7 +56,7 @@ namespace Tests
         [Fact]
         public void DamagedZipShowsError()
         {
-            Update(zip => { byte[] b = File.ReadAllBytes(zip); File.WriteAllBytes(zip, b.Take(b.Length / 2).ToArray()); }, (posDir, tmp, updater, pos) =>
+            Update((zip, tmp) => { byte[] b = File.ReadAllBytes(zip); File.WriteAllBytes(zip, b.Take(b.Length / 2).ToArray()); }, (posDir, tmp, updater, pos) =>
             {
                 Assert.True(pos.WaitForExit(30000), "the running pos was not closed");
                 Assert.False(updater.WaitForExit(3000), "autoUpdate.exe ended without showing the error");
@@ -63,7 +66,7 @@ namespace Tests
 
         // Runs autoUpdate.exe in a copy of the POS folder against the stand-in, which serves the update zip
         // as serve leaves it in its files folder, while a process named pos stands for the running POS.
-        private static void Update(Action<string> serve, Action<string, string, Process, Process> check)
+        private static void Update(Action<string, string> serve, Action<string, string, Process, Process> check)
         {
             string root = Path.Combine(Path.GetTempPath(), "autoupdate-" + Guid.NewGuid().ToString("N"));
             string posDir = Path.Combine(root, "pos"), tmp = Path.Combine(root, "tmp"), src = Path.Combine(root, "src"), files = Path.Combine(root, "files");
@@ -88,7 +91,7 @@ namespace Tests
                 "class P { static void Main() { System.IO.File.WriteAllText(\"started.txt\", \"pos\"); } }");
             Assert.Empty(built.Errors);
             new FastZip().CreateZip(Path.Combine(files, "pos_update.zip"), src, false, null);
-            serve(Path.Combine(files, "pos_update.zip"));
+            serve(Path.Combine(files, "pos_update.zip"), tmp);
             File.Copy("/bin/sleep", Path.Combine(tmp, "pos"));
 
             // The stand-in store server serves the zip from its files folder.
