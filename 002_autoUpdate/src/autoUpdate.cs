@@ -121,7 +121,7 @@ namespace autoUpdate
                 }
             }
 
-            DownloadFile(filename, LastUpManualTime);
+            if (!DownloadFile(filename, LastUpManualTime)) return;
 
             //关闭pos进程
             Process[] p = Process.GetProcessesByName("pos");
@@ -151,9 +151,9 @@ namespace autoUpdate
                 {
                     System.IO.Directory.CreateDirectory(newDir);
                 }
-                t.UnZip(oldDir, newDir);
                 try
                 {
+                    t.UnZip(oldDir, newDir);
                     System.IO.DirectoryInfo myDir = new System.IO.DirectoryInfo(newDir);
                     System.IO.FileInfo[] myDirInfo = myDir.GetFiles();
                     for (int i = 0; i < myDirInfo.Length; i++)
@@ -189,10 +189,12 @@ namespace autoUpdate
         /// </summary>
         /// <param name="FileName">下载后的文件名</param>
         /// <param name="strUrl">下载时的URL</param>
-        void DownloadFile(string FileName, string strUrl)
+        bool DownloadFile(string FileName, string strUrl)
         {
             HttpWebRequest myReq;
             HttpWebResponse myResp = null;
+            System.IO.Stream ns = null;
+            System.IO.FileStream fs = null;
             System.Globalization.DateTimeFormatInfo myDateFormatInfo = null;
             System.Globalization.CultureInfo newCulture = null;
             try
@@ -208,14 +210,14 @@ namespace autoUpdate
                 myReq = (HttpWebRequest)HttpWebRequest.Create(strUrl);
 
                 myResp = (HttpWebResponse)myReq.GetResponse();
-                if(myResp==null)return;
+                if(myResp==null)return false;
 
                 DateTime lastModifed = myResp.LastModified;
 
                 long totalBytes = myResp.ContentLength;
-                progressBar1.Maximum = Convert.ToInt32(totalBytes);
-                System.IO.Stream ns = myResp.GetResponseStream();
-                System.IO.FileStream fs = new System.IO.FileStream(dir, System.IO.FileMode.Create);
+                progressBar1.Maximum = Convert.ToInt32(Math.Max(totalBytes, 0));
+                ns = myResp.GetResponseStream();
+                fs = new System.IO.FileStream(dir, System.IO.FileMode.Create);
                 int totalDownloadedByte = 0;
                 byte[] buffer = new byte[1024];
                 int bytesRead = ns.Read(buffer, 0, buffer.Length);
@@ -224,17 +226,22 @@ namespace autoUpdate
                     totalDownloadedByte = bytesRead + totalDownloadedByte;
                     Application.DoEvents();
                     fs.Write(buffer, 0, bytesRead);
-                    progressBar1.Value = totalDownloadedByte;
+                    progressBar1.Value = Math.Min(totalDownloadedByte, progressBar1.Maximum);
                     bytesRead = ns.Read(buffer, 0, buffer.Length);
                 }
                 fs.Close();
                 ns.Close();
                 File.SetLastWriteTime(dir, lastModifed);
-
+                return true;
             }
-            catch (System.Exception)
+            catch (System.Exception err)
             {
+                if(fs!=null)fs.Close();
+                if(ns!=null)ns.Close();
                 if(myResp!=null)myResp.Close();
+                MessageBox.Show(err.Message);
+                Application.Exit();
+                return false;
             }
         }
 
@@ -348,6 +355,7 @@ namespace autoUpdate
         {
             ICSharpCode.SharpZipLib.Zip.ZipInputStream myZis = new ICSharpCode.SharpZipLib.Zip.ZipInputStream(File.OpenRead(filename));
             ICSharpCode.SharpZipLib.Zip.ZipEntry ze;
+            using (myZis)
             while ((ze = myZis.GetNextEntry()) != null)
             {
                 string directoryName = dirs;
@@ -361,9 +369,11 @@ namespace autoUpdate
                     {
                         continue;
                     }
+                    Directory.CreateDirectory(Path.GetDirectoryName(targetPath));
                     FileStream streamWriter = File.Create(targetPath);
                     int size = 2048;
                     byte[] data = new byte[2048];
+                    using (streamWriter)
                     while (true)
                     {
                         size = myZis.Read(data, 0, data.Length);
