@@ -622,7 +622,7 @@ namespace autoUpdate
             }
             catch (Exception E1)
             {
-                Console.WriteLine("网络异常!");
+                MessageBox.Show("网络异常!");
             }
             finally
             {
@@ -990,6 +990,7 @@ namespace autoUpdate
             }
             catch (Exception)
             {
+                MessageBox.Show("服务器请求失败");
                 return "";
             }
 
@@ -1028,6 +1029,7 @@ namespace autoUpdate
             }
             catch (Exception)
             {
+                MessageBox.Show("服务器请求失败");
                 return "";
             }
 
