@@ -1,5 +1,8 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
 using pos;
@@ -149,8 +152,9 @@ namespace Tests
             m.Close();
         }
 
-        // Enter on new text queries and keeps the dialog open; Enter on the same text picks; Up
-        // stops at the first row; Enter on an empty box does nothing.
+        // Enter on new text queries and keeps the dialog open; Enter on the same text picks; a
+        // query that finds nobody empties the list, so Enter then picks nothing; Up stops at the
+        // first row; Enter on an empty box does nothing.
         [Fact]
         public void MemberEnterQueriesThenPicks()
         {
@@ -160,6 +164,13 @@ namespace Tests
             Enter(form, "13800000001");
             Assert.Equal(DialogResult.None, form.DialogResult);
             Assert.Equal("Zhang Wei", Grid(form).Rows[0].Cells["xm"].Value);
+            Enter(form, "zhang");
+            Assert.Equal(2, Grid(form).Rows.Count);
+            Driver.Key(form, "textBox1_KeyDown", Keys.Down);
+            Enter(form, "Nobody");
+            Assert.Equal(0, Grid(form).Rows.Count);
+            Driver.Key(form, "textBox1_KeyDown", Keys.Enter);
+            Assert.Equal(DialogResult.None, form.DialogResult);
             Enter(form, "zhang");
             Assert.Equal(2, Grid(form).Rows.Count);
             Driver.Key(form, "textBox1_KeyDown", Keys.Up);
@@ -211,6 +222,83 @@ namespace Tests
             }
         }
 
+        // The server goes away while the main window is open: tools says so for each request, the
+        // member query lists nobody and the department and promotion lists open empty; Enter then
+        // picks nothing.
+        [Fact]
+        public void LookupsWhenServerCannotBeReached()
+        {
+            MainForm m = Open();
+            string host = Ini("server", "host_url");
+            string bmbh = Ini("bm", "bmbh");
+            new tools().Writue("server", "host_url", "http://127.0.0.1:" + PosFixture.FreePort(), "system.ini");
+            var rows = new List<int>();
+            var results = new List<DialogResult>();
+            // A fault in Load reaches the message loop, not the caller of ShowDialog.
+            var faults = new List<Exception>();
+            ThreadExceptionEventHandler fault = (s, e) => faults.Add(e.Exception);
+            Application.ThreadException += fault;
+            try
+            {
+                using (Driver d = new Driver()
+                    .On<MemberLookupForm>(f =>
+                    {
+                        try
+                        {
+                            Enter(f, "zhang");
+                            Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
+                            rows.Add(Grid(f).Rows.Count);
+                            results.Add(f.DialogResult);
+                        }
+                        finally
+                        {
+                            f.DialogResult = DialogResult.Cancel;
+                        }
+                    })
+                    .On<DepartmentPicker>(f =>
+                    {
+                        try
+                        {
+                            Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
+                            rows.Add(Grid(f).Rows.Count);
+                            results.Add(f.DialogResult);
+                        }
+                        finally
+                        {
+                            f.DialogResult = DialogResult.Cancel;
+                        }
+                    })
+                    .On<PromotionSchemeForm>(f =>
+                    {
+                        try
+                        {
+                            Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
+                            rows.Add(Grid(f).Rows.Count);
+                            results.Add(f.DialogResult);
+                        }
+                        finally
+                        {
+                            Driver.Key(f, "dataGridView1_KeyDown", Keys.Escape);
+                        }
+                    }))
+                {
+                    foreach (Keys k in new[] { Keys.F1, Keys.F3, Keys.F4 })
+                        Driver.Key(m, "MainForm_KeyDown", k);
+                    Assert.Equal(Enumerable.Repeat("服务器请求失败", 3), d.Messages);
+                }
+                Assert.Equal(new[] { 0, 0, 0 }, rows);
+                Assert.Equal(new[] { DialogResult.None, DialogResult.None, DialogResult.None }, results.ToArray());
+                Assert.Equal(bmbh, Ini("bm", "bmbh"));
+                Assert.Empty(faults);
+            }
+            finally
+            {
+                Application.ThreadException -= fault;
+                new tools().Writue("server", "host_url", host, "system.ini");
+            }
+            m.Close();
+        }
+
         // Job 4: the departments, Down and Up move, Enter writes [bm].
         [Fact]
         public void DepartmentPickerWritesChosenDepartment()
@@ -249,12 +337,30 @@ namespace Tests
             form.Close();
         }
 
-        // Job 5: Escape leaves the sale as it is; Enter on the scheme that applies prices the
-        // sale's lines by it.
+        // Job 5: on a sale without goods no scheme is listed and Enter does nothing; Escape leaves
+        // the sale as it is; Enter on the scheme that applies prices the sale's lines by it.
         [Fact]
         public void PromotionSchemeAppliesToSale()
         {
             MainForm m = Open();
+            int none = -1;
+            DialogResult onEmpty = DialogResult.OK;
+            using (new Driver().On<PromotionSchemeForm>(f =>
+            {
+                try
+                {
+                    Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
+                    none = Grid(f).Rows.Count;
+                    onEmpty = f.DialogResult;
+                }
+                finally
+                {
+                    Driver.Key(f, "dataGridView1_KeyDown", Keys.Escape);
+                }
+            }))
+                Driver.Key(m, "MainForm_KeyDown", Keys.F4);
+            Assert.Equal(0, none);
+            Assert.Equal(DialogResult.None, onEmpty);
             Add(m, "A1001");
             string[] schemes = null;
             using (new Driver().On<PromotionSchemeForm>(f => Driver.Key(f, "dataGridView1_KeyDown", Keys.Escape)))
@@ -274,7 +380,8 @@ namespace Tests
         }
 
         // Job 6: the member's coupons named by type, no blank row after them; Enter ticks the
-        // current row (the last coupon) and unticks it.
+        // current row (the last coupon) and unticks it; a member without coupons gets an empty
+        // list on which Enter does nothing.
         [Fact]
         public void CouponWriteOffListsAndTicks()
         {
@@ -286,18 +393,41 @@ namespace Tests
             var marks = new string[2];
             using (new Driver().On<CouponWriteOffForm>(f =>
             {
-                DataGridView g = Grid(f);
-                names = g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["qm"].Value + "").ToArray();
-                g.CurrentCell = g[1, g.Rows.Count - 1];
-                Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
-                marks[0] = g.Rows[2].Cells["sel"].Value + "";
-                Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
-                marks[1] = g.Rows[2].Cells["sel"].Value + "";
-                f.Close();
+                try
+                {
+                    DataGridView g = Grid(f);
+                    names = g.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["qm"].Value + "").ToArray();
+                    g.CurrentCell = g[1, g.Rows.Count - 1];
+                    Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
+                    marks[0] = g.Rows[2].Cells["sel"].Value + "";
+                    Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
+                    marks[1] = g.Rows[2].Cells["sel"].Value + "";
+                }
+                finally
+                {
+                    f.Close();
+                }
             }))
                 Driver.Key(m, "MainForm_KeyDown", Keys.F5);
             Assert.Equal(new[] { "20元  20 off 100", "9折  Jeans 10% off", "礼品券Free tote bag" }, names);
             Assert.Equal(new[] { "✔", "" }, marks);
+            sale["hykh"] = "V10002";
+            PublicValue.pos_jz_data = sale.ToString();
+            int none = -1;
+            using (new Driver().On<CouponWriteOffForm>(f =>
+            {
+                try
+                {
+                    Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
+                    none = Grid(f).Rows.Count;
+                }
+                finally
+                {
+                    f.Close();
+                }
+            }))
+                Driver.Key(m, "MainForm_KeyDown", Keys.F5);
+            Assert.Equal(0, none);
             m.Close();
         }
     }

@@ -53,12 +53,12 @@ namespace pos
 
         /// <summary>
         /// Enter toggles the ✔ mark on the current row. Ticked rows are the coupons chosen for
-        /// redemption.
+        /// redemption. An empty list has no current row, and Enter does nothing.
         /// </summary>
         private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
         {
             Keys key = e.KeyCode;
-            if (key == Keys.Enter)
+            if (key == Keys.Enter && dataGridView1.CurrentRow != null)
             {
                 int temInt = dataGridView1.CurrentRow.Index;
                 if( dataGridView1.Rows[temInt].Cells["sel"].Value.ToString() == "✔")

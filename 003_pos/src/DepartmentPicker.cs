@@ -45,8 +45,10 @@ namespace pos
             string obj1 = "{\"sixCode\":\"" + ma6 + "\",\"param\":\"\",\"token\":\"" + token + "\" ,\"method\":\"GetPosBm\",\"ygbh\":\"" + g_ccy_dm + "\"}";
             string posurl = ser + "/Pos/PosMain";
             string str1 = tools1.wfPostDataToUrl(obj1, posurl);
+            // wfPostDataToUrl returns "" on failure, which deserializes to null, and the grid stays
+            // empty.
             JObject o1 = (JObject)JsonConvert.DeserializeObject(str1);
-            if (o1["code"].ToString() == "Y")
+            if (o1 != null && o1["code"].ToString() == "Y")
             {
                 // The grid columns bind bmbh and bmmc by DataPropertyName, so each body row needs
                 // those keys.
@@ -171,6 +173,9 @@ namespace pos
                     }
                     break;
                 case Keys.Enter:
+                    // An empty grid, where rowIndex is 0 and Count is 0, has nothing to choose.
+                    if (rowIndex >= dataGridView1.Rows.Count)
+                        break;
                     // The choice is written to the bm section, not the server section this form
                     // reads g_bmbh from.
                     string bmbh = dataGridView1.Rows[rowIndex].Cells["bmbh"].Value.ToString();

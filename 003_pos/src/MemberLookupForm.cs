@@ -125,9 +125,10 @@ namespace pos
                             //调用接口
                             string st = tt.wfPostDataToUrl(json, url);
                             JObject obj = (JObject)JsonConvert.DeserializeObject(st);
+                            // wfPostDataToUrl returns "" on failure, which deserializes to null.
                             // Appending "" turns a missing code into an empty string, so the check
                             // fails instead of throwing.
-                            if (obj["code"] + "" == "Y")
+                            if (obj != null && obj["code"] + "" == "Y")
                             {
                                 // The body goes back through JSON to become a DataTable. Its
                                 // column names must match the grid's DataPropertyName values to
@@ -138,15 +139,23 @@ namespace pos
                                 CurrencyManager cm = (CurrencyManager)this.BindingContext[dataGridView1.DataSource];
                                 cm.SuspendBinding();
 
-                                dataGridView1.Rows[0].Selected = true;
-                                dataGridView1.SelectedRows[0].Visible = true;
+                                if (dataGridView1.Rows.Count > 0)
+                                {
+                                    dataGridView1.Rows[0].Selected = true;
+                                    dataGridView1.SelectedRows[0].Visible = true;
+                                }
+                            }
+                            else
+                            {
+                                // A failed query lists nobody, so Enter cannot pick a member of
+                                // an earlier query.
+                                this.dataGridView1.DataSource = null;
                             }
 
                             textBox1.Focus();
 
-                            // rowIndex is reset only when rows exist, so an empty result keeps the
-                            // old index.
-                            if (dataGridView1.Rows.Count > 0) rowIndex = 0;
+                            // Each query starts again at its first row, also when it lists nobody.
+                            rowIndex = 0;
                             // This records the text just queried, so the next Enter on unchanged
                             // text selects rather than searches.
                             sel_text = textBox1.Text;

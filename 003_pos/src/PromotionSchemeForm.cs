@@ -40,8 +40,9 @@ namespace pos
             strresult = clsTool.wfPostDataToUrl(strsql, url);
 
             JObject akv = (JObject)JsonConvert.DeserializeObject(strresult);
-            // Any code other than "Y" leaves the grid empty and GoodsJson as "[".
-            if (akv["code"].ToString() == "Y")
+            // wfPostDataToUrl returns "" on failure, which deserializes to null. That, or any code
+            // other than "Y", leaves the grid empty and GoodsJson as "[".
+            if (akv != null && akv["code"].ToString() == "Y")
             {
                 // Parsing the ToString text accepts body either as a nested array or as a
                 // JSON-encoded string.
@@ -81,7 +82,8 @@ namespace pos
         {
             tools clsTools = new tools();
             Keys key = e.KeyCode;
-            if (key == Keys.Enter)
+            // An empty list has no current cell, and Enter does nothing.
+            if (key == Keys.Enter && dataGridView1.CurrentCell != null)
             {
                 int n = dataGridView1.CurrentCell.RowIndex;
                 string bh = dataGridView1.Rows[n].Cells["cxfabh"].Value.ToString();
