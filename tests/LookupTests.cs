@@ -31,7 +31,7 @@ namespace Tests
             Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
         }
 
-        /// <summary>Types as the keyboard does: KeyPress comes before the character joins the text.</summary>
+        /// <summary>Types as the keyboard does: KeyPress comes before the character joins the text at the caret.</summary>
         private static void Type(Form f, string text)
         {
             TextBox box = Driver.Get<TextBox>(f, "textBox1");
@@ -39,7 +39,7 @@ namespace Tests
             foreach (char c in text)
             {
                 f.GetType().GetMethod("textBox1_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { box, new KeyPressEventArgs(c) });
-                box.Text += c;
+                box.AppendText(c.ToString());
             }
         }
 
@@ -181,20 +181,24 @@ namespace Tests
             form.Close();
         }
 
-        // Job 3: the department's guides, typing moves to the guide, Enter writes [dg].
+        // Job 3: the department's guides, typing moves to the guide (from the first key on), Enter
+        // writes [dg].
         [Fact]
         public void GuideSelectWritesChosenGuide()
         {
             MainForm m = Open();
-            int rows = 0;
+            int rows = 0, typedA = -1;
             using (new Driver().On<GuideSelectForm>(f =>
             {
                 rows = Grid(f).Rows.Count;
+                Type(f, "A");
+                typedA = Grid(f).CurrentCell.RowIndex;
                 Type(f, "Bob");
                 Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
             }))
                 Driver.Key(m, "MainForm_KeyDown", Keys.F2);
             Assert.Equal(2, rows);
+            Assert.Equal(0, typedA);
             Assert.Equal("D012", Ini("dg", "dgbh"));
             Assert.Equal("Bob Chen", Ini("dg", "dgmc"));
             m.Close();
@@ -319,15 +323,15 @@ namespace Tests
             m.Close();
         }
 
-        // Search by typing: the text before the key is matched against code and name, case
-        // sensitive, the last match wins, and a text that matches nothing keeps the row.
+        // Search by typing: the text with the key just typed is matched against code and name,
+        // case sensitive, the last match wins, and a text that matches nothing keeps the row.
         [Fact]
         public void TypingSelectsLastMatchingRow()
         {
             var form = new DepartmentPicker();
             form.Show();
             Type(form, "Mai");
-            Assert.Equal(1, Grid(form).CurrentCell.RowIndex);
+            Assert.Equal(0, Grid(form).CurrentCell.RowIndex);
             Type(form, "Outz");
             Assert.Equal(2, Grid(form).CurrentCell.RowIndex);
             Type(form, "mai");

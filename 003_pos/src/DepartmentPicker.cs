@@ -191,14 +191,13 @@ namespace pos
         }
 
         /// <summary>
-        /// KeyPress fires before the character reaches Text, so the search runs on the text without
-        /// the key just typed. The loop never breaks, so the last matching row wins. Empty text
-        /// matches every row, because IndexOf("") is 0, and selects the last one. Matching is
-        /// case-sensitive.
+        /// KeyPress fires before the character reaches Text, so the search puts the key just typed
+        /// in place of the selection at the caret. The loop never breaks, so the last matching row
+        /// wins. Matching is case-sensitive.
         /// </summary>
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            string bb = textBox1.Text;
+            string bb = textBox1.Text.Remove(textBox1.SelectionStart, textBox1.SelectionLength).Insert(textBox1.SelectionStart, e.KeyChar.ToString());
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
                 string bmbh = dataGridView1.Rows[i].Cells["bmbh"].Value.ToString();

@@ -156,10 +156,10 @@ namespace pos
 
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // KeyPress runs before the typed character reaches Text, so the search uses the text
-            // without the key just pressed. There is no break, so the last matching row wins, and
-            // an empty text matches every row because IndexOf("") is 0.
-            string strsearch = textBox1.Text;
+            // KeyPress runs before the typed character reaches Text, so the search puts the key
+            // just pressed in place of the selection at the caret. There is no break, so the last
+            // matching row wins.
+            string strsearch = textBox1.Text.Remove(textBox1.SelectionStart, textBox1.SelectionLength).Insert(textBox1.SelectionStart, e.KeyChar.ToString());
 
             for (int i = 0; i < this.dataGridView1.Rows.Count; i++)
             {
