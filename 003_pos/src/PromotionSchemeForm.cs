@@ -69,9 +69,9 @@ namespace pos
                         string diejiacxfa = resultb[i]["diejiacxfa"].ToString();
                         Goods = Goods + "{\"xh\":\"" + xh + "\",\"spkh\":\"" + bodyspkh + "\",\"spbh\": \"" + bodyspbh + "\",\"dj\":\"" + dj + "\",\"sl\":\"" + bodysl + "\",\"je\":\"" + zje + "\",\"xsfs\":\"" + xsfs + "\",\"zkl\":\"" + zkl + "\",\"type\":\"" + type + "\",\"diejiacxfa\":\"" + diejiacxfa + "\"},"; 
                     }
-                    // Cuts the trailing comma, so "[{..},{..}," becomes "[{..},{..}]". This needs
-                    // at least one goods line.
-                    Goods = Goods.Substring(0, Goods.Length-1) + "]";
+                    // Cuts the trailing comma, so "[{..},{..}," becomes "[{..},{..}]", and a scheme
+                    // without goods lines gets "[]".
+                    Goods = Goods.TrimEnd(',') + "]";
                     GoodsJson = GoodsJson + "{\"fabh\":\"" + results[j]["fabh"].ToString() + "\",\"goods\":" + Goods + "},";
                 }
                 GoodsJson = GoodsJson.Substring(0, GoodsJson.Length - 1) + "]";
