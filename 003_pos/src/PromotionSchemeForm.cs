@@ -40,8 +40,9 @@ namespace pos
             strresult = clsTool.wfPostDataToUrl(strsql, url);
 
             JObject akv = (JObject)JsonConvert.DeserializeObject(strresult);
-            // Any code other than "Y" leaves the grid empty and GoodsJson as "[".
-            if (akv["code"].ToString() == "Y")
+            // wfPostDataToUrl returns "" on failure, which deserializes to null. That, or any code
+            // other than "Y", leaves the grid empty and GoodsJson as "[".
+            if (akv != null && akv["code"].ToString() == "Y")
             {
                 // Parsing the ToString text accepts body either as a nested array or as a
                 // JSON-encoded string.
@@ -68,9 +69,9 @@ namespace pos
                         string diejiacxfa = resultb[i]["diejiacxfa"].ToString();
                         Goods = Goods + "{\"xh\":\"" + xh + "\",\"spkh\":\"" + bodyspkh + "\",\"spbh\": \"" + bodyspbh + "\",\"dj\":\"" + dj + "\",\"sl\":\"" + bodysl + "\",\"je\":\"" + zje + "\",\"xsfs\":\"" + xsfs + "\",\"zkl\":\"" + zkl + "\",\"type\":\"" + type + "\",\"diejiacxfa\":\"" + diejiacxfa + "\"},"; 
                     }
-                    // Cuts the trailing comma, so "[{..},{..}," becomes "[{..},{..}]". This needs
-                    // at least one goods line.
-                    Goods = Goods.Substring(0, Goods.Length-1) + "]";
+                    // Cuts the trailing comma, so "[{..},{..}," becomes "[{..},{..}]", and a scheme
+                    // without goods lines gets "[]".
+                    Goods = Goods.TrimEnd(',') + "]";
                     GoodsJson = GoodsJson + "{\"fabh\":\"" + results[j]["fabh"].ToString() + "\",\"goods\":" + Goods + "},";
                 }
                 GoodsJson = GoodsJson.Substring(0, GoodsJson.Length - 1) + "]";
@@ -81,7 +82,8 @@ namespace pos
         {
             tools clsTools = new tools();
             Keys key = e.KeyCode;
-            if (key == Keys.Enter)
+            // An empty list has no current cell, and Enter does nothing.
+            if (key == Keys.Enter && dataGridView1.CurrentCell != null)
             {
                 int n = dataGridView1.CurrentCell.RowIndex;
                 string bh = dataGridView1.Rows[n].Cells["cxfabh"].Value.ToString();
