@@ -48,6 +48,24 @@ namespace Tests
             return Driver.Get<DataGridView>(f, "dataGridView1");
         }
 
+        /// <summary>Answers a list dialog: presses Enter as enter does, notes its rows and result, then ends it with close, also when Enter threw.</summary>
+        private static Action<Form> EnterOnList(Action<Form> enter, Action<Form> close, List<int> rows, List<DialogResult> results)
+        {
+            return f =>
+            {
+                try
+                {
+                    enter(f);
+                    rows.Add(Grid(f).Rows.Count);
+                    results.Add(f.DialogResult);
+                }
+                finally
+                {
+                    close(f);
+                }
+            };
+        }
+
         private static string Ini(string section, string key)
         {
             return new tools().ReadValue(section, key, "system.ini");
@@ -244,47 +262,11 @@ namespace Tests
             Application.ThreadException += fault;
             try
             {
+                Action<Form> cancel = f => f.DialogResult = DialogResult.Cancel;
                 using (Driver d = new Driver()
-                    .On<MemberLookupForm>(f =>
-                    {
-                        try
-                        {
-                            Enter(f, "zhang");
-                            Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
-                            rows.Add(Grid(f).Rows.Count);
-                            results.Add(f.DialogResult);
-                        }
-                        finally
-                        {
-                            f.DialogResult = DialogResult.Cancel;
-                        }
-                    })
-                    .On<DepartmentPicker>(f =>
-                    {
-                        try
-                        {
-                            Driver.Key(f, "textBox1_KeyDown", Keys.Enter);
-                            rows.Add(Grid(f).Rows.Count);
-                            results.Add(f.DialogResult);
-                        }
-                        finally
-                        {
-                            f.DialogResult = DialogResult.Cancel;
-                        }
-                    })
-                    .On<PromotionSchemeForm>(f =>
-                    {
-                        try
-                        {
-                            Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
-                            rows.Add(Grid(f).Rows.Count);
-                            results.Add(f.DialogResult);
-                        }
-                        finally
-                        {
-                            Driver.Key(f, "dataGridView1_KeyDown", Keys.Escape);
-                        }
-                    }))
+                    .On<MemberLookupForm>(EnterOnList(f => { Enter(f, "zhang"); Driver.Key(f, "textBox1_KeyDown", Keys.Enter); }, cancel, rows, results))
+                    .On<DepartmentPicker>(EnterOnList(f => Driver.Key(f, "textBox1_KeyDown", Keys.Enter), cancel, rows, results))
+                    .On<PromotionSchemeForm>(EnterOnList(f => Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter), f => Driver.Key(f, "dataGridView1_KeyDown", Keys.Escape), rows, results)))
                 {
                     foreach (Keys k in new[] { Keys.F1, Keys.F3, Keys.F4 })
                         Driver.Key(m, "MainForm_KeyDown", k);
@@ -347,24 +329,12 @@ namespace Tests
         public void PromotionSchemeAppliesToSale()
         {
             MainForm m = Open();
-            int none = -1;
-            DialogResult onEmpty = DialogResult.OK;
-            using (new Driver().On<PromotionSchemeForm>(f =>
-            {
-                try
-                {
-                    Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
-                    none = Grid(f).Rows.Count;
-                    onEmpty = f.DialogResult;
-                }
-                finally
-                {
-                    Driver.Key(f, "dataGridView1_KeyDown", Keys.Escape);
-                }
-            }))
+            var rows = new List<int>();
+            var results = new List<DialogResult>();
+            using (new Driver().On<PromotionSchemeForm>(EnterOnList(f => Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter), f => Driver.Key(f, "dataGridView1_KeyDown", Keys.Escape), rows, results)))
                 Driver.Key(m, "MainForm_KeyDown", Keys.F4);
-            Assert.Equal(0, none);
-            Assert.Equal(DialogResult.None, onEmpty);
+            Assert.Equal(new[] { 0 }, rows);
+            Assert.Equal(new[] { DialogResult.None }, results.ToArray());
             Add(m, "A1001");
             string[] schemes = null;
             using (new Driver().On<PromotionSchemeForm>(f => Driver.Key(f, "dataGridView1_KeyDown", Keys.Escape)))
@@ -417,21 +387,10 @@ namespace Tests
             Assert.Equal(new[] { "✔", "" }, marks);
             sale["hykh"] = "V10002";
             PublicValue.pos_jz_data = sale.ToString();
-            int none = -1;
-            using (new Driver().On<CouponWriteOffForm>(f =>
-            {
-                try
-                {
-                    Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter);
-                    none = Grid(f).Rows.Count;
-                }
-                finally
-                {
-                    f.Close();
-                }
-            }))
+            var rows = new List<int>();
+            using (new Driver().On<CouponWriteOffForm>(EnterOnList(f => Driver.Key(f, "dataGridView1_KeyDown", Keys.Enter), f => f.Close(), rows, new List<DialogResult>())))
                 Driver.Key(m, "MainForm_KeyDown", Keys.F5);
-            Assert.Equal(0, none);
+            Assert.Equal(new[] { 0 }, rows);
             m.Close();
         }
     }
