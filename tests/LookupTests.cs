@@ -104,7 +104,7 @@ namespace Tests
         [Fact]
         public void ProductListQueriesAgainAndPicksRowWithGuide()
         {
-            new tools().Writue("dg", "dgbh", "D012", "system.ini");
+            new tools().WriteValue("dg", "dgbh", "D012", "system.ini");
             MainForm m = Open();
             int first = 0, second = 0;
             using (new Driver().On<sp_list>(f =>
@@ -226,8 +226,8 @@ namespace Tests
         [Fact]
         public void GuideEnterOnEmptyListDoesNothing()
         {
-            new tools().Writue("server", "bmbh", "03", "system.ini");
-            new tools().Writue("dg", "dgbh", "D011", "system.ini");
+            new tools().WriteValue("server", "bmbh", "03", "system.ini");
+            new tools().WriteValue("dg", "dgbh", "D011", "system.ini");
             try
             {
                 var form = new GuideSelectForm();
@@ -240,7 +240,7 @@ namespace Tests
             }
             finally
             {
-                new tools().Writue("server", "bmbh", "01", "system.ini");
+                new tools().WriteValue("server", "bmbh", "01", "system.ini");
             }
         }
 
@@ -253,7 +253,7 @@ namespace Tests
             MainForm m = Open();
             string host = Ini("server", "host_url");
             string bmbh = Ini("bm", "bmbh");
-            new tools().Writue("server", "host_url", "http://127.0.0.1:" + PosFixture.FreePort(), "system.ini");
+            new tools().WriteValue("server", "host_url", "http://127.0.0.1:" + PosFixture.FreePort(), "system.ini");
             var rows = new List<int>();
             var results = new List<DialogResult>();
             // A fault in Load reaches the message loop, not the caller of ShowDialog.
@@ -280,7 +280,7 @@ namespace Tests
             finally
             {
                 Application.ThreadException -= fault;
-                new tools().Writue("server", "host_url", host, "system.ini");
+                new tools().WriteValue("server", "host_url", host, "system.ini");
             }
             m.Close();
         }

@@ -399,7 +399,7 @@ namespace autoUpdate
         /// <param name="key">值名</param>
         /// <param name="value">值</param>
         /// <param name="filename">文件名</param>
-        public void Writue(string section, string key, string value, string filename)
+        public void WriteValue(string section, string key, string value, string filename)
         {
             String path = Directory.GetCurrentDirectory();
             WritePrivateProfileString(section, key, value, path + '/' + filename);

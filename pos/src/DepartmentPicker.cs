@@ -180,8 +180,8 @@ namespace pos
                     // reads g_bmbh from.
                     string bmbh = dataGridView1.Rows[rowIndex].Cells["bmbh"].Value.ToString();
                     string bmmc = dataGridView1.Rows[rowIndex].Cells["bmmc"].Value.ToString();
-                    c.Writue("bm", "bmbh", bmbh, "system.ini");
-                    c.Writue("bm", "bmmc", bmmc, "system.ini");
+                    c.WriteValue("bm", "bmbh", bmbh, "system.ini");
+                    c.WriteValue("bm", "bmmc", bmmc, "system.ini");
                     this.DialogResult = System.Windows.Forms.DialogResult.OK;
                     break;
                 case Keys.Right:

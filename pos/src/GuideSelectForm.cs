@@ -136,8 +136,8 @@ namespace pos
 
                     // The choice goes back to the caller through the dg section of system.ini, not
                     // through a property.
-                    t.Writue("dg", "dgbh", g_dgbh, "system.ini");
-                    t.Writue("dg", "dgmc", g_dgmc, "system.ini");
+                    t.WriteValue("dg", "dgbh", g_dgbh, "system.ini");
+                    t.WriteValue("dg", "dgmc", g_dgmc, "system.ini");
 
                     this.DialogResult = DialogResult.OK;
 

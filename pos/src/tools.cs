@@ -29,7 +29,7 @@ namespace pos
 
 
         /// <summary>
-        /// Writue and ReadValue both resolve the file under the current working directory, not the
+        /// WriteValue and ReadValue both resolve the file under the current working directory, not the
         /// executable's folder, so a changed working directory points them at another file.
         /// </summary>
         [DllImport("kernel32")]
@@ -37,7 +37,7 @@ namespace pos
 
 
         //ini文件-保存
-        public void Writue(string section, string key, string value, string filename)
+        public void WriteValue(string section, string key, string value, string filename)
 
         {
 
