@@ -170,13 +170,13 @@ namespace pos
             string walletprivatekey = jsonData["payprivatekey"].ToString();
             string walletpublickey = jsonData["paypublickey"].ToString();
             // Online payment is on only when all six wallet settings in ywPosParm are non-empty.
-            // PaymentCount "0" disables zf0 and makes Enter refuse any shortfall.
+            // OnlinePayment "0" disables zf0 and makes Enter refuse any shortfall.
             if (wechatpaycompanyid == "" || wechatpaycompanyname == "" || walletid == "" || walletkey == "" || walletprivatekey == "" || walletpublickey == "")
             {
-                PublicValue.PaymentCount = "0";
+                PublicValue.OnlinePayment = "0";
                 zf0.Enabled = false;
             }
-            else PublicValue.PaymentCount = "1";
+            else PublicValue.OnlinePayment = "1";
 
             String gg = PublicValue.QjConfig;
             JObject gg_jsonDatas = (JObject)JsonConvert.DeserializeObject(gg);
@@ -274,7 +274,7 @@ namespace pos
                     if (zcx < Convert.ToDecimal(label2.Text))  //总和小于销售合计
                     {
                         PublicValue.PaymentAmount = label2.Text;
-                        if (PublicValue.PaymentCount == "1")
+                        if (PublicValue.OnlinePayment == "1")
                         {
                             // The keys written into PublicValue.Fee must stay the same as the ones
                             // F1 reads back after the coupon dialog.
@@ -321,7 +321,7 @@ namespace pos
                         if (Convert.ToDecimal(zf0.Text) > 0)
                         {
                             PublicValue.PaymentAmount = label2.Text;
-                            if (PublicValue.PaymentCount == "1")
+                            if (PublicValue.OnlinePayment == "1")
                             {
                                 // When xj alone exceeds the total, the online amount is dropped
                                 // and the change is xj minus the total: a total of 100 with xj 150
@@ -657,7 +657,7 @@ namespace pos
                     n = z - j1 - j2 - j3 - j4 - j5 - j6 - j7 - j8 - j9 - j10 - j11 - j12 - j13;
                     if (n >= 0)
                     {
-                        if (PublicValue.PaymentCount == "1")
+                        if (PublicValue.OnlinePayment == "1")
                         {
                             if (n > 0)
                             {
@@ -683,7 +683,7 @@ namespace pos
                     // two decimals). If online payment is off, any remainder is refused.
                     if (z - j0 - j1 - j2 - j3 - j4 - j5 - j6 - j7 - j8 - j9 - j10 - j11 - j12 - j13 >= 0)
                     {
-                        if (PublicValue.PaymentCount == "1")
+                        if (PublicValue.OnlinePayment == "1")
                         {
                             n = z - j0 - j1 - j2 - j3 - j4 - j5 - j6 - j7 - j8 - j9 - j10 - j11 - j12 - j13;
                             if (n > 0)

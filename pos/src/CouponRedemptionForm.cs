@@ -347,9 +347,9 @@ namespace pos
                 string jsgwq = i_gwq;
 
                 // After the sale total, the gwq amount is subtracted and the rest goes to one
-                // tender. With lsje 200 and gwq 50, 150 goes to zf0 when PaymentCount is "1" and
+                // tender. With lsje 200 and gwq 50, 150 goes to zf0 when OnlinePayment is "1" and
                 // to xj otherwise, and the other tender is set to "0".
-                if (PublicValue.PaymentCount == "1")
+                if (PublicValue.OnlinePayment == "1")
                 {
                     i_zf0 = System.Convert.ToString(totalAmount - System.Convert.ToDecimal(i_gwq));
                     i_xj = "0";

@@ -15,9 +15,9 @@ namespace pos
 
         private void CouponWriteOffForm_Load(object sender, EventArgs e)
         {
-            // PriceTagCode must hold a JSON array of coupons, each with couponNo, type, mje, zk
+            // MemberCoupons must hold a JSON array of coupons, each with couponNo, type, mje, zk
             // and couponTitle.
-            JArray results = (JArray)JsonConvert.DeserializeObject(PublicValue.PriceTagCode);
+            JArray results = (JArray)JsonConvert.DeserializeObject(PublicValue.MemberCoupons);
             for (int i = 0; i < results.Count; i++)
             {
                 // Rows are addressed by i, which equals n only while the grid holds no rows before

@@ -130,7 +130,7 @@ namespace pos
                     (dialog = new DepartmentPicker()).ShowDialog();
                     break;
                 case Keys.F4:
-                    PublicValue.CustomerCount = string.Join(",", lines.Select(l => l["spkh"].ToString()).Distinct());
+                    PublicValue.ProductCodes = string.Join(",", lines.Select(l => l["spkh"].ToString()).Distinct());
                     PublicValue.SalesAmount = sale["lsje"].ToString();
                     PublicValue.ls_cx_ref = lines.ToString(Formatting.None);
                     if ((dialog = new PromotionSchemeForm()).ShowDialog() == DialogResult.OK)
@@ -153,7 +153,7 @@ namespace pos
                         MessageBox.Show(quan["message"].ToString());
                         break;
                     }
-                    PublicValue.PriceTagCode = quan["body"].ToString();
+                    PublicValue.MemberCoupons = quan["body"].ToString();
                     (dialog = new CouponWriteOffForm()).ShowDialog();
                     break;
                 case Keys.F12:

@@ -30,7 +30,7 @@ namespace pos
             ygbh = clsTool.ReadValue("server", "username", "system.ini");
             kh = "";
             bmbh = clsTool.ReadValue("server", "bmbh", "system.ini");
-            spkh = PublicValue.CustomerCount;
+            spkh = PublicValue.ProductCodes;
             ssje = PublicValue.SalesAmount;
             string url = host_url + "/Pos/PosMain";
 

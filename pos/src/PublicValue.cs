@@ -21,19 +21,19 @@ namespace pos
         public static string ls_cx_ref;
         public static string QueryResult;
 
-        public static string CustomerCount;
+        public static string ProductCodes;
         public static string SalesAmount   ;  //零售金额  
         public static string PaymentAmount   ;
         public static string  PromotionPlan ; //促销方案 
         public static string CounterCode    ;  //柜台 
         public static string MemberCard    ; //会员号
-        public static string PriceTagCode    ;
+        public static string MemberCoupons    ;
         public static string Fee    ;  //费用 
         public static string VoucherNumber  ;   //退货凭证号
         public static string jds_discountAmount;
         public static string quan_Amount;  
         public static string quan_ret_Amount;
-        public static string PaymentCount;
+        public static string OnlinePayment;
         public static string Timestamp;
         public static string MemberNumber;       //退货会员号
 
