@@ -133,7 +133,7 @@ namespace pos
             JObject jo = (JObject)JsonConvert.DeserializeObject(mxstr);
             // YwPosMxList is reparsed from its text, so js is a separate copy and jo is left
             // untouched.
-            JArray js = (JArray)JsonConvert.DeserializeObject(((object)jo["YwPosMxList"]).ToString());
+            JArray js = (JArray)JsonConvert.DeserializeObject(jo["YwPosMxList"].ToString());
 
             for (int i = 0; i < js.Count; i++)
             {
@@ -174,27 +174,27 @@ namespace pos
             decimal lmd = 0;
             JObject jo = (JObject)JsonConvert.DeserializeObject(strx);
             // Only code "Y" changes the sale. Any other reply just clears the input.
-            if (((object)jo["code"]).ToString() == "Y")
+            if (jo["code"].ToString() == "Y")
             {
                 // When the service returns limitUseAmount, it is taken off quan_Amount. An empty
                 // value leaves quan_Amount unchanged.
-                if (((object)jo["limitUseAmount"]).ToString() != "") PublicValue.quan_Amount = System.Convert.ToString(System.Convert.ToDecimal(PublicValue.quan_Amount) - System.Convert.ToDecimal(((object)jo["limitUseAmount"]).ToString()));
+                if (jo["limitUseAmount"].ToString() != "") PublicValue.quan_Amount = Convert.ToString(Convert.ToDecimal(PublicValue.quan_Amount) - Convert.ToDecimal(jo["limitUseAmount"].ToString()));
 
                 string shuchu = "";
-                decimal discountAmount = System.Convert.ToDecimal(jo["discountAmount"]);
+                decimal discountAmount = Convert.ToDecimal(jo["discountAmount"]);
                 // The discount is rounded to 2 places before it is shown, stored and spread, so
                 // every step uses the same amount.
                 discountAmount = Math.Round(discountAmount, 2);
-                if (((object)jo["couponType"]).ToString() == "GIFTCoupon") shuchu = "礼品券:" + ((object)jo["couponName"]).ToString();
-                if (((object)jo["couponType"]).ToString() == "DISCOUNT") shuchu = "折扣券:" + ((object)jo["couponName"]).ToString();
-                if (((object)jo["couponType"]).ToString() == "COUPON") shuchu = "优惠券:￥" + discountAmount;
+                if (jo["couponType"].ToString() == "GIFTCoupon") shuchu = "礼品券:" + jo["couponName"].ToString();
+                if (jo["couponType"].ToString() == "DISCOUNT") shuchu = "折扣券:" + jo["couponName"].ToString();
+                if (jo["couponType"].ToString() == "COUPON") shuchu = "优惠券:￥" + discountAmount;
                 label2.Text = shuchu;
 
                 PublicValue.jds_discountAmount = discountAmount.ToString();
                 decimal jds_disCountAmount = discountAmount;
                 string jzs_data = PublicValue.pos_jz_data;
                 JObject jo1 = (JObject)JsonConvert.DeserializeObject(jzs_data);
-                JArray mxarray = (JArray)JsonConvert.DeserializeObject(((object)jo1["YwPosMxList"]).ToString());
+                JArray mxarray = (JArray)JsonConvert.DeserializeObject(jo1["YwPosMxList"].ToString());
                 List<string> ysjje_goods = new List<string>();
                 int num = mxarray.Count - 1;
 
@@ -202,28 +202,28 @@ namespace pos
                 // discount first, and the loop stops once the discount is used up.
                 for (; num >= 0; num--)
                 {
-                    if (((object)jo["couponType"]).ToString() == "DISCOUNT")
+                    if (jo["couponType"].ToString() == "DISCOUNT")
                     {
-                        decimal discount = Convert.ToDecimal(((object)jo["couponDiscount"]).ToString());
-                        decimal dj = discount * Convert.ToDecimal(((object)mxarray[num]["danjia"]).ToString());
+                        decimal discount = Convert.ToDecimal(jo["couponDiscount"].ToString());
+                        decimal dj = discount * Convert.ToDecimal(mxarray[num]["danjia"].ToString());
                         // zkl is the new unit price over the list price, rounded to 2 places. With
                         // couponDiscount 0.8, danjia 90 and lsj 100, dj is 72 and zkl is 0.72.
-                        discount = Math.Round(dj / Convert.ToDecimal(((object)mxarray[num]["lsj"]).ToString()), 2);
+                        discount = Math.Round(dj / Convert.ToDecimal(mxarray[num]["lsj"].ToString()), 2);
                         mxarray[num]["zkl"] = discount;
                         mxarray[num]["danjia"] = dj;
-                        decimal mxje = Convert.ToDecimal(dj) * Convert.ToDecimal(((object)mxarray[num]["sl"]).ToString());
-                        string mxzke = ((object)mxarray[num]["zke"]).ToString();
+                        decimal mxje = dj * Convert.ToDecimal(mxarray[num]["sl"].ToString());
+                        string mxzke = mxarray[num]["zke"].ToString();
                         // zke is the full list value less the new line amount. With lsj 100, sl 2
                         // and mxje 144, zke is 56.
-                        decimal mxzke1 = Convert.ToDecimal(((object)mxarray[num]["lsj"]).ToString()) * Convert.ToDecimal(((object)mxarray[num]["sl"]).ToString()) - mxje;
+                        decimal mxzke1 = Convert.ToDecimal(mxarray[num]["lsj"].ToString()) * Convert.ToDecimal(mxarray[num]["sl"].ToString()) - mxje;
                         mxarray[num]["sjje"] = mxje;
                         mxarray[num]["zke"] = mxzke1;
                         lmd += mxje;
-                        string cc = ((object)mxarray[num]["coupons_list"]).ToString().Substring(0, ((object)mxarray[num]["coupons_list"]).ToString().Length - 1);
+                        string cc = mxarray[num]["coupons_list"].ToString().Substring(0, mxarray[num]["coupons_list"].ToString().Length - 1);
 
                         // The coupon's share is only the increase in zke. If zke was 20 and is now
                         // 56, this coupon records 36.
-                        string quanfeiy = System.Convert.ToString(mxzke1 - System.Convert.ToDecimal(mxzke));
+                        string quanfeiy = Convert.ToString(mxzke1 - Convert.ToDecimal(mxzke));
                         JArray jaa = mxarray[num]["coupons_list"] as JArray;
 
 
@@ -232,30 +232,30 @@ namespace pos
                         jaa.Add(comment);
                     }
 
-                    if (((object)jo["couponType"]).ToString() == "GIFTCoupon")
+                    if (jo["couponType"].ToString() == "GIFTCoupon")
                     {
                         // Gift coupons leave prices and amounts unchanged. Only the code is
                         // recorded, with amount 0.
                         ((JArray)mxarray[num]["coupons_list"]).Add(JObject.Parse("{\"coupons_code\":\"" + textBox1.Text + "\",\"coupons_amount\":\"0\"}"));
                     }
 
-                    if (((object)jo["couponType"]).ToString() == "COUPON")
+                    if (jo["couponType"].ToString() == "COUPON")
                     {
                         // A line worth less than the remaining discount is wiped to zero and the
                         // remainder moves on. With 50 left and a last line of 30, that line goes
                         // to 0, 20 remains, and an earlier line of 80 becomes 60.
-                        if (Convert.ToDecimal(((object)mxarray[num]["sjje"]).ToString()) < jds_disCountAmount)
+                        if (Convert.ToDecimal(mxarray[num]["sjje"].ToString()) < jds_disCountAmount)
                         {
                             // A COUPON changes line prices only when dikou is "1". With "0" the
                             // lines stay as they are and the amount goes into gwq below.
                             if (dikou == "1")
                             {
-                                decimal mxje = Convert.ToDecimal(((object)mxarray[num]["sjje"]).ToString());
+                                decimal mxje = Convert.ToDecimal(mxarray[num]["sjje"].ToString());
                                 if (mxje > 0)
                                 {
                                     mxarray[num]["zkl"] = 0;
                                     mxarray[num]["danjia"] = 0;
-                                    decimal zkl = Convert.ToDecimal(((object)mxarray[num]["lsj"]).ToString()) * Convert.ToDecimal(((object)mxarray[num]["sl"]).ToString());
+                                    decimal zkl = Convert.ToDecimal(mxarray[num]["lsj"].ToString()) * Convert.ToDecimal(mxarray[num]["sl"].ToString());
                                     mxarray[num]["zke"] = zkl;
                                     // The remaining discount shrinks by what this line absorbed,
                                     // so later lines only take what is left.
@@ -277,13 +277,13 @@ namespace pos
                                     // The first line worth at least the remaining discount takes
                                     // all of it. With sjje 80, 20 remaining, sl 2 and lsj 50, this
                                     // gives sjje 60, danjia 30, zkl 0.6 and zke 40.
-                                    decimal mxje = Convert.ToDecimal(((object)mxarray[num]["sjje"]).ToString()) - jds_disCountAmount;
-                                    decimal mxdj = mxje / Convert.ToDecimal(((object)mxarray[num]["sl"]).ToString());
-                                    decimal discount = mxdj / Convert.ToDecimal(((object)mxarray[num]["lsj"]).ToString());
+                                    decimal mxje = Convert.ToDecimal(mxarray[num]["sjje"].ToString()) - jds_disCountAmount;
+                                    decimal mxdj = mxje / Convert.ToDecimal(mxarray[num]["sl"].ToString());
+                                    decimal discount = mxdj / Convert.ToDecimal(mxarray[num]["lsj"].ToString());
 
 
                                     mxarray[num]["zkl"] = Math.Round(discount, 2);
-                                    decimal zke = Convert.ToDecimal(((object)mxarray[num]["lsj"]).ToString()) * Convert.ToDecimal(((object)mxarray[num]["sl"]).ToString()) - mxje;
+                                    decimal zke = Convert.ToDecimal(mxarray[num]["lsj"].ToString()) * Convert.ToDecimal(mxarray[num]["sl"].ToString()) - mxje;
                                     mxarray[num]["zke"] = zke;
                                     mxarray[num]["danjia"] = mxdj;
                                     mxarray[num]["sjje"] = mxje;
@@ -308,16 +308,16 @@ namespace pos
                 // mxarray was parsed from a string copy of YwPosMxList, so edits reach jo1 only
                 // through this assignment.
                 jo1["YwPosMxList"] = mxarray;
-                if ((((object)jo["couponType"]).ToString() == "COUPON" && dikou == "1")||  (((object)jo["couponType"]).ToString() == "DISCOUNT"))
+                if ((jo["couponType"].ToString() == "COUPON" && dikou == "1")||  (jo["couponType"].ToString() == "DISCOUNT"))
                 {
                     // lsje falls by the rounded discount whenever line prices were cut, whether by
                     // DISCOUNT or by COUPON with dikou "1".
-                    jo1["lsje"] = Convert.ToDecimal(((object)jo1["lsje"]).ToString()) - discountAmount;
-                    PublicValue.quan_ret_Amount = Convert.ToString(Convert.ToDecimal(((object)jo1["lsje"]).ToString()) - discountAmount);
+                    jo1["lsje"] = Convert.ToDecimal(jo1["lsje"].ToString()) - discountAmount;
+                    PublicValue.quan_ret_Amount = Convert.ToString(Convert.ToDecimal(jo1["lsje"].ToString()) - discountAmount);
                 }
 
 
-                if (((object)jo["couponType"]).ToString() == "COUPON" && dikou == "0")
+                if (jo["couponType"].ToString() == "COUPON" && dikou == "0")
                 {
                     string gwq = i_gwq;
                     // With dikou "0" the COUPON branch never subtracts, so the full discount is
@@ -325,20 +325,20 @@ namespace pos
                     // up.
                     decimal gwqz = Convert.ToDecimal(gwq) + jds_disCountAmount;
                     i_gwq = gwqz.ToString();
-                    PublicValue.quan_ret_Amount = Convert.ToString(Convert.ToDecimal(((object)jo1["lsje"]).ToString()));
+                    PublicValue.quan_ret_Amount = Convert.ToString(Convert.ToDecimal(jo1["lsje"].ToString()));
 
                     jo1["gwq"] = gwqz;
                     JObject jsfee = (JObject)JsonConvert.DeserializeObject(PublicValue.Fee);
                     // Fee is rebuilt with every key. Each key must already exist in Fee, since a
                     // missing one is null and ToString throws.
-                    PublicValue.Fee = "{\"xj\":\"" + ((object)jsfee["xj"]).ToString() + "\",\"czk\":\"" + ((object)jsfee["czk"]).ToString() + "\",\"zf0\":\"" + ((object)jsfee["zf0"]).ToString() + "\",\"zf2\":\"" + ((object)jsfee["zf2"]).ToString() + "\",\"zf1\":\"" + ((object)jsfee["zf1"]).ToString() + "\""
-                        + ",\"gwq\":\"" + i_gwq + "\",\"dd\":\"" + ((object)jsfee["dd"]).ToString() + "\",\"zf3\":\"" + ((object)jsfee["zf3"]).ToString() + "\",\"zf4\":\"" + ((object)jsfee["zf4"]).ToString() + "\""
-                        + ",\"zf5\":\"" + ((object)jsfee["zf5"]).ToString() + "\",\"zf6\":\"" + ((object)jsfee["zf6"]).ToString() + "\",\"zf7\":\"" + ((object)jsfee["zf7"]).ToString() + "\""
-                        + ",\"zf8\":\"" + ((object)jsfee["zf8"]).ToString() + "\",\"zf9\":\"" + ((object)jsfee["zf9"]).ToString() + "\",\"zhaoling\":\"" + ((object)jsfee["zhaoling"]).ToString() + "\"}";
+                    PublicValue.Fee = "{\"xj\":\"" + jsfee["xj"].ToString() + "\",\"czk\":\"" + jsfee["czk"].ToString() + "\",\"zf0\":\"" + jsfee["zf0"].ToString() + "\",\"zf2\":\"" + jsfee["zf2"].ToString() + "\",\"zf1\":\"" + jsfee["zf1"].ToString() + "\""
+                        + ",\"gwq\":\"" + i_gwq + "\",\"dd\":\"" + jsfee["dd"].ToString() + "\",\"zf3\":\"" + jsfee["zf3"].ToString() + "\",\"zf4\":\"" + jsfee["zf4"].ToString() + "\""
+                        + ",\"zf5\":\"" + jsfee["zf5"].ToString() + "\",\"zf6\":\"" + jsfee["zf6"].ToString() + "\",\"zf7\":\"" + jsfee["zf7"].ToString() + "\""
+                        + ",\"zf8\":\"" + jsfee["zf8"].ToString() + "\",\"zf9\":\"" + jsfee["zf9"].ToString() + "\",\"zhaoling\":\"" + jsfee["zhaoling"].ToString() + "\"}";
                 }
                 // The sale data is stamped with the same Timestamp that was sent as the remark.
                 jo1["jjy_temp"] = PublicValue.Timestamp;
-                decimal totalAmount = Convert.ToDecimal(((object)jo1["lsje"]).ToString());
+                decimal totalAmount = Convert.ToDecimal(jo1["lsje"].ToString());
                 PublicValue.quan_ret_Amount = Convert.ToString(totalAmount);
                 PublicValue.pos_jz_data = JsonConvert.SerializeObject(jo1);
 
@@ -351,7 +351,7 @@ namespace pos
                 // to xj otherwise, and the other tender is set to "0".
                 if (PublicValue.OnlinePayment == "1")
                 {
-                    i_zf0 = System.Convert.ToString(totalAmount - System.Convert.ToDecimal(i_gwq));
+                    i_zf0 = Convert.ToString(totalAmount - Convert.ToDecimal(i_gwq));
                     i_xj = "0";
 
 
@@ -360,24 +360,24 @@ namespace pos
                     jsfee1["zf0"] = i_zf0;
                     jsfee1["xj"] = i_xj;
                     JObject jsfee = (JObject)JsonConvert.DeserializeObject(PublicValue.Fee);
-                    PublicValue.Fee = "{\"xj\":\"" + i_xj + "\",\"czk\":\"" + ((object)jsfee["czk"]).ToString() + "\",\"zf0\":\"" + i_zf0 + "\",\"zf2\":\"" + ((object)jsfee["zf2"]).ToString() + "\",\"zf1\":\"" + ((object)jsfee["zf1"]).ToString() + "\""
-                        + ",\"gwq\":\"" + i_gwq + "\",\"dd\":\"" + ((object)jsfee["dd"]).ToString() + "\",\"zf3\":\"" + ((object)jsfee["zf3"]).ToString() + "\",\"zf4\":\"" + ((object)jsfee["zf4"]).ToString() + "\""
-                        + ",\"zf5\":\"" + ((object)jsfee["zf5"]).ToString() + "\",\"zf6\":\"" + ((object)jsfee["zf6"]).ToString() + "\",\"zf7\":\"" + ((object)jsfee["zf7"]).ToString() + "\""
-                        + ",\"zf8\":\"" + ((object)jsfee["zf8"]).ToString() + "\",\"zf9\":\"" + ((object)jsfee["zf9"]).ToString() + "\",\"zhaoling\":\"" + ((object)jsfee["zhaoling"]).ToString() + "\"}";
+                    PublicValue.Fee = "{\"xj\":\"" + i_xj + "\",\"czk\":\"" + jsfee["czk"].ToString() + "\",\"zf0\":\"" + i_zf0 + "\",\"zf2\":\"" + jsfee["zf2"].ToString() + "\",\"zf1\":\"" + jsfee["zf1"].ToString() + "\""
+                        + ",\"gwq\":\"" + i_gwq + "\",\"dd\":\"" + jsfee["dd"].ToString() + "\",\"zf3\":\"" + jsfee["zf3"].ToString() + "\",\"zf4\":\"" + jsfee["zf4"].ToString() + "\""
+                        + ",\"zf5\":\"" + jsfee["zf5"].ToString() + "\",\"zf6\":\"" + jsfee["zf6"].ToString() + "\",\"zf7\":\"" + jsfee["zf7"].ToString() + "\""
+                        + ",\"zf8\":\"" + jsfee["zf8"].ToString() + "\",\"zf9\":\"" + jsfee["zf9"].ToString() + "\",\"zhaoling\":\"" + jsfee["zhaoling"].ToString() + "\"}";
                 }
                 else
                 {
                     i_zf0 = "0";
-                    i_xj = System.Convert.ToString(totalAmount - System.Convert.ToDecimal(i_gwq));
+                    i_xj = Convert.ToString(totalAmount - Convert.ToDecimal(i_gwq));
                     JObject jsfee1 = (JObject)JsonConvert.DeserializeObject(PublicValue.Fee);
                     jsfee1["zf0"] = i_zf0;
                     jsfee1["xj"] = i_xj;
                     JObject jsfee = (JObject)JsonConvert.DeserializeObject(PublicValue.Fee);
                     // This branch copies gwq from the existing Fee instead of i_gwq.
-                    PublicValue.Fee = "{\"xj\":\"" + i_xj + "\",\"czk\":\"" + ((object)jsfee["czk"]).ToString() + "\",\"zf0\":\"" + i_zf0 + "\",\"zf2\":\"" + ((object)jsfee["zf2"]).ToString() + "\",\"zf1\":\"" + ((object)jsfee["zf1"]).ToString() + "\""
-                        + ",\"gwq\":\"" + ((object)jsfee["gwq"]).ToString() + "\",\"dd\":\"" + ((object)jsfee["dd"]).ToString() + "\",\"zf3\":\"" + ((object)jsfee["zf3"]).ToString() + "\",\"zf4\":\"" + ((object)jsfee["zf4"]).ToString() + "\""
-                        + ",\"zf5\":\"" + ((object)jsfee["zf5"]).ToString() + "\",\"zf6\":\"" + ((object)jsfee["zf6"]).ToString() + "\",\"zf7\":\"" + ((object)jsfee["zf7"]).ToString() + "\""
-                        + ",\"zf8\":\"" + ((object)jsfee["zf8"]).ToString() + "\",\"zf9\":\"" + ((object)jsfee["zf9"]).ToString() + "\",\"zhaoling\":\"" + ((object)jsfee["zhaoling"]).ToString() + "\"}";
+                    PublicValue.Fee = "{\"xj\":\"" + i_xj + "\",\"czk\":\"" + jsfee["czk"].ToString() + "\",\"zf0\":\"" + i_zf0 + "\",\"zf2\":\"" + jsfee["zf2"].ToString() + "\",\"zf1\":\"" + jsfee["zf1"].ToString() + "\""
+                        + ",\"gwq\":\"" + jsfee["gwq"].ToString() + "\",\"dd\":\"" + jsfee["dd"].ToString() + "\",\"zf3\":\"" + jsfee["zf3"].ToString() + "\",\"zf4\":\"" + jsfee["zf4"].ToString() + "\""
+                        + ",\"zf5\":\"" + jsfee["zf5"].ToString() + "\",\"zf6\":\"" + jsfee["zf6"].ToString() + "\",\"zf7\":\"" + jsfee["zf7"].ToString() + "\""
+                        + ",\"zf8\":\"" + jsfee["zf8"].ToString() + "\",\"zf9\":\"" + jsfee["zf9"].ToString() + "\",\"zhaoling\":\"" + jsfee["zhaoling"].ToString() + "\"}";
                 }
             }
 
@@ -402,7 +402,7 @@ namespace pos
 
         private void quan_Load(object sender, EventArgs e)
         {
-            tools urlx = new tools();
+            tools t = new tools();
             string ywPosParm = PublicValue.ywPosParm;
             JObject jo1 = (JObject)JsonConvert.DeserializeObject(ywPosParm);
 
@@ -410,37 +410,37 @@ namespace pos
             // the plain key is used.
             try
             {
-                wechatPayCompanyId = ((object)jo1["wechatpaycompanyid_tb"]).ToString();
+                wechatPayCompanyId = jo1["wechatpaycompanyid_tb"].ToString();
             }
             catch
             {
-                wechatPayCompanyId = ((object)jo1["wechatpaycompanyid"]).ToString();
+                wechatPayCompanyId = jo1["wechatpaycompanyid"].ToString();
             }
 
             string daQjCsb = PublicValue.QjConfig;
-            ma6 = urlx.ReadValue("server", "ma6", "system.ini");
-            token = urlx.ReadValue("server", "token", "system.ini");
-            this.g_dw = urlx.ReadValue("server", "gdwmc", "system.ini");
-            this.g_ccy_dm = urlx.ReadValue("server", "username", "system.ini");
-            this.g_ccy_mc = urlx.ReadValue("server", "usermc", "system.ini");
-            this.g_rq = urlx.ReadValue("server", "g_rq", "system.ini");
+            ma6 = t.ReadValue("server", "ma6", "system.ini");
+            token = t.ReadValue("server", "token", "system.ini");
+            this.g_dw = t.ReadValue("server", "gdwmc", "system.ini");
+            this.g_ccy_dm = t.ReadValue("server", "username", "system.ini");
+            this.g_ccy_mc = t.ReadValue("server", "usermc", "system.ini");
+            this.g_rq = t.ReadValue("server", "g_rq", "system.ini");
             JObject jo = (JObject)JsonConvert.DeserializeObject(daQjCsb);
-            jdstokenurl = ((object)jo["jds_token_url#jds"]["bzxx"]).ToString();
-            consumeurl = ((object)jo["commonjdscoupon#jds"]["bzxx"]).ToString();
-            dikou = ((object)jo["jdscoupondikouhuokuan#jds"]["qybz"]).ToString();
-            this.g_bmbh = urlx.ReadValue("server", "bmbh", "system.ini");
-            g_property = ((object)jo["spsfjm#xtcs"]["qybz"]).ToString();
-            jdstokenurl = ((object)jo["jds_token_url#jds"]["bzxx"]).ToString();
-            consumeurl = ((object)jo["commonjdscoupon#jds"]["bzxx"]).ToString();
-            this.g_lyjs = ((object)jo["pos_lyjs#pos_lyjs_fl"]["qybz"]).ToString();
-            this.ppqx = ((object)jo["sfqyppqx#xtcs"]["qybz"]).ToString();
-            this.bx_permit = ((object)jo["goods_property#spbx"]["qybz"]).ToString();
-            curUrl = ((object)jo["ymt_share_url#ymt"]["bzxx"]).ToString();
-            this.g_zdzk = ((object)jo["sfqyygzdzk#xtcs"]["qybz"]).ToString();
+            jdstokenurl = jo["jds_token_url#jds"]["bzxx"].ToString();
+            consumeurl = jo["commonjdscoupon#jds"]["bzxx"].ToString();
+            dikou = jo["jdscoupondikouhuokuan#jds"]["qybz"].ToString();
+            this.g_bmbh = t.ReadValue("server", "bmbh", "system.ini");
+            g_property = jo["spsfjm#xtcs"]["qybz"].ToString();
+            jdstokenurl = jo["jds_token_url#jds"]["bzxx"].ToString();
+            consumeurl = jo["commonjdscoupon#jds"]["bzxx"].ToString();
+            this.g_lyjs = jo["pos_lyjs#pos_lyjs_fl"]["qybz"].ToString();
+            this.ppqx = jo["sfqyppqx#xtcs"]["qybz"].ToString();
+            this.bx_permit = jo["goods_property#spbx"]["qybz"].ToString();
+            curUrl = jo["ymt_share_url#ymt"]["bzxx"].ToString();
+            this.g_zdzk = jo["sfqyygzdzk#xtcs"]["qybz"].ToString();
             // A missing wx_xcx_appid entry counts as switched off.
             try
             {
-                wx_xcx_appid_sw = ((object)jo["wx_xcx_appid#wx_xcx"]["qybz"]).ToString();
+                wx_xcx_appid_sw = jo["wx_xcx_appid#wx_xcx"]["qybz"].ToString();
             }
             catch {
                 wx_xcx_appid_sw = "0";
@@ -449,22 +449,22 @@ namespace pos
             // null.
             if (this.wx_xcx_appid_sw == "1")
             {
-                this.wx_xcx_appid = ((object)jo["wx_xcx_appid#wx_xcx"]["bzxx"]).ToString();
-                this.jg_URL = ((object)jo["wx_xcx_ymt_host#wx_xcx"]["bzxx"]).ToString();
+                this.wx_xcx_appid = jo["wx_xcx_appid#wx_xcx"]["bzxx"].ToString();
+                this.jg_URL = jo["wx_xcx_ymt_host#wx_xcx"]["bzxx"].ToString();
             }
-            ser = urlx.ReadValue("server", "host_url", "system.ini");
+            ser = t.ReadValue("server", "host_url", "system.ini");
             // The running tender amounts start from the current Fee, so this dialog adds to
             // earlier redemptions instead of replacing them.
             JObject je = (JObject)JsonConvert.DeserializeObject(PublicValue.Fee);
-            this.i_gwq = ((object)je["gwq"]).ToString();
-            this.i_zf0 = ((object)je["zf0"]).ToString();
-            this.i_xj = ((object)je["xj"]).ToString();
+            this.i_gwq = je["gwq"].ToString();
+            this.i_zf0 = je["zf0"].ToString();
+            this.i_xj = je["xj"].ToString();
         }
 
         private void textBox1_KeyDown_1(object sender, KeyEventArgs e)
         {
-            tools urlx = new tools();
-            System.Windows.Forms.Keys keyData = e.KeyCode;
+            tools t = new tools();
+            Keys keyData = e.KeyCode;
             if (keyData == Keys.Enter)
             {
                 // A 24-character code goes to the member coupon service. An empty box closes the
