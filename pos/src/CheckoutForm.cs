@@ -50,8 +50,8 @@ namespace pos
         private string dikou;
         private string wx_xcx_appid_sw;
         /// <summary>
-        /// The last amount per box, indexed by the same ids as jjj and yan. yan reads them for its
-        /// sign checks and sums.
+        /// The last amount per box, indexed by the same ids as ResetBox and yan. yan reads them for
+        /// its sign checks and sums.
         /// </summary>
         decimal j0 = 0;
         decimal j1 = 0;
@@ -187,15 +187,13 @@ namespace pos
             // "02" and "04", which stay as the designer left them.
             for (int i = 0; i < 10; i++)
             {
-                string shuzu;
-                shuzu = FormatTwoDigits(i + 1);
-                string xh = shuzu;
-                string qybz = gg_jsonDatas[shuzu + "#pos_fklx"]["qybz"].ToString();
-                string csmc = gg_jsonDatas[shuzu + "#pos_fklx"]["csmc"].ToString();
+                string xh = FormatTwoDigits(i + 1);
+                string qybz = gg_jsonDatas[xh + "#pos_fklx"]["qybz"].ToString();
+                string csmc = gg_jsonDatas[xh + "#pos_fklx"]["csmc"].ToString();
                 if (xh == "02") mc0.Text = csmc + ":";
                 if (qybz == "1") {
                     if (xh != "02" && xh != "04") {
-                        switch (shuzu) {
+                        switch (xh) {
                             case "01":
                                 mc1.Text = csmc;
                                 zf1.ReadOnly = false;
@@ -527,8 +525,7 @@ namespace pos
 
         public int GetConstantOne()
         {
-            int i = 1;
-            return i;
+            return 1;
         }
         private void xj_TextChanged(object sender, EventArgs e)
         {
@@ -543,7 +540,7 @@ namespace pos
         /// Clears one box and its cached amount after a failed check in yan. The ids are 0 xj, 1
         /// zf1, 2 czk, 3 jf, 4 gwq, 5 zf2, 6 zf3, 7 dd, and 8 to 13 for zf4 to zf9.
         /// </summary>
-        private void jjj(int id)
+        private void ResetBox(int id)
         {
             switch (id)
             {
@@ -607,10 +604,10 @@ namespace pos
         }
         /// <summary>
         /// Checks the box just confirmed against the sale total, then updates either the online
-        /// remainder in zf0 or the change in zhaoling. The id is the box that jjj clears on a sign
-        /// error, so it must use the same numbering as jjj and the KeyDown handlers. Returns false
-        /// on a sign error, or on a shortfall when a cash amount is keyed and online payment is
-        /// off.
+        /// remainder in zf0 or the change in zhaoling. The id is the box that ResetBox clears on a
+        /// sign error, so it must use the same numbering as ResetBox and the KeyDown handlers.
+        /// Returns false on a sign error, or on a shortfall when a cash amount is keyed and online
+        /// payment is off.
         /// </summary>
         private bool yan(int id)
         {
@@ -631,7 +628,7 @@ namespace pos
                 if (j0 > 0 || j1 > 0 || j2 > 0 || j3 > 0 || j4 > 0 || j5 > 0 || j6 > 0 || j7 > 0 || j8 > 0 || j9 > 0 || j10 > 0 || j11 > 0 || j12 > 0 || j13 > 0)
                 {
                     MessageBox.Show("金额不能为正数");
-                    jjj(id);
+                    ResetBox(id);
                     return false;
                 }
                 zf0.Text = "0";
@@ -641,7 +638,7 @@ namespace pos
                 if (j0 < 0 || j1 < 0 || j2 < 0 || j3 < 0 || j4 < 0 || j5 < 0 || j6 < 0 || j7 < 0 || j8 < 0 || j9 < 0 || j10 < 0 || j11 < 0 || j12 < 0 || j13 < 0)
                 {
                     MessageBox.Show("金额不能为负数");
-                    jjj(id);
+                    ResetBox(id);
                     return false;
                 }
             }
@@ -649,7 +646,7 @@ namespace pos
             // With no cash keyed, whatever the other boxes leave unpaid goes to zf0 when online
             // payment is on. An overpayment is written back into xj as a negative figure: a total
             // of 100 with other boxes summing to 120 makes xj "-20".
-            if (j0 == 0 || j0 == 0)
+            if (j0 == 0)
             {
                 zhaoling.Text = "0";
                 if (z >= 0)
