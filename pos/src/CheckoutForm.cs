@@ -402,8 +402,8 @@ namespace pos
                                 JObject robj = (JObject)JsonConvert.DeserializeObject(gg_t);
                                 // The server gets xj net of change: xj 120 with change 20 is sent
                                 // as 100, and the change goes separately under "zl".
-                                decimal xx2 = Convert.ToDecimal(xx) - Convert.ToDecimal(zl);
-                                robj["xj"]=xx2.ToString();
+                                decimal netCash = Convert.ToDecimal(xx) - Convert.ToDecimal(zl);
+                                robj["xj"]=netCash.ToString();
                                 robj["hyk"] = czz;
                                 robj["ng"] = zf00;
                                 robj["ngq"] = zff2;

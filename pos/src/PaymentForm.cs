@@ -66,7 +66,7 @@ namespace pos
                 // Parsing zf0 here means a non-numeric amount throws FormatException before any
                 // request is sent. order_amount carries the raw text. pay_amount carries the
                 // parsed decimal written out again.
-                decimal aa = Convert.ToDecimal(pay_amount);
+                decimal payAmount = Convert.ToDecimal(pay_amount);
                 // With no member card, both member ids are sent as empty strings.
                 if (PublicValue.MemberCard != "" && PublicValue.MemberCard != null)
                 {
@@ -90,7 +90,7 @@ namespace pos
                     new JProperty("member_user_id", member_user_id),
                     new JProperty("member_card_id", member_card_id),
                     new JProperty("order_amount", order_amount),
-                    new JProperty("pay_amount", aa.ToString())));
+                    new JProperty("pay_amount", payAmount.ToString())));
                 // The host is read again from system.ini on every Enter, replacing the value
                 // loaded in zhifu_Load.
                 ser = c.ReadValue("server", "host_url", "system.ini");
@@ -121,8 +121,8 @@ namespace pos
                     // Net cash is xj minus zhaoling: xj 100 with zhaoling 20 records 80. Here it
                     // is stored as a JSON number. The PayQuery path stores the same value as a
                     // string.
-                    decimal bbb = Convert.ToDecimal(xj) - Convert.ToDecimal(zl);
-                    shouyin_obj1["xj"] = bbb;
+                    decimal netCash = Convert.ToDecimal(xj) - Convert.ToDecimal(zl);
+                    shouyin_obj1["xj"] = netCash;
                     shouyin_obj1["hyk"] = hyk;
                     shouyin_obj1["ng"] = ng;
                     shouyin_obj1["ngq"] = ngq;
@@ -242,8 +242,8 @@ namespace pos
                             string zl = feeObj["zhaoling"].ToString();
                             string shouyin_data1 = PublicValue.pos_jz_data;
                             JObject shouyin_obj1 = (JObject)JsonConvert.DeserializeObject(shouyin_data1);
-                            decimal bbb = Convert.ToDecimal(xj) - Convert.ToDecimal(zl);
-                            shouyin_obj1["xj"] = bbb.ToString();
+                            decimal netCash = Convert.ToDecimal(xj) - Convert.ToDecimal(zl);
+                            shouyin_obj1["xj"] = netCash.ToString();
                             shouyin_obj1["hyk"] = hyk;
                             shouyin_obj1["ng"] = ng;
                             shouyin_obj1["ngq"] = ngq;
