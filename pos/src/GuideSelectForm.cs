@@ -96,8 +96,7 @@ namespace pos
                         // All rows are cleared first so only the moved-to row stays highlighted.
                         foreach (DataGridViewRow row in dataGridView1.Rows)
                         {
-                            int RowCount = row.Index;
-                            this.dataGridView1.Rows[RowCount].Selected = false;
+                            row.Selected = false;
                         }
                         this.dataGridView1.Rows[rowIndex - 1].Selected = true;
                         rowIndex--;
@@ -112,8 +111,7 @@ namespace pos
                     {
                         foreach (DataGridViewRow row in dataGridView1.Rows)
                         {
-                            int RowCount = row.Index;
-                            this.dataGridView1.Rows[RowCount].Selected = false;
+                            row.Selected = false;
                         }
                         this.dataGridView1.Rows[rowIndex + 1].Selected = true;
                         rowIndex++;

@@ -72,8 +72,7 @@ namespace pos
                         // selected.
                         foreach (DataGridViewRow rw in dataGridView1.Rows)
                         {
-                            int ddd = rw.Index;
-                            dataGridView1.Rows[ddd].Selected = false;
+                            rw.Selected = false;
                         }
 
                         dataGridView1.Rows[rowIndex - 1].Selected = true;
@@ -89,8 +88,7 @@ namespace pos
                     {
                         foreach (DataGridViewRow rw in dataGridView1.Rows)
                         {
-                            int ddd = rw.Index;
-                            dataGridView1.Rows[ddd].Selected = false;
+                            rw.Selected = false;
                         }
 
                         dataGridView1.Rows[rowIndex + 1].Selected = true;
@@ -109,18 +107,18 @@ namespace pos
                         // Enter once to search and again to choose.
                         if (sel_text != textBox1.Text)
                         {
-                            string str = tt.ReadValue("server", "host_url", @"system.ini");
-                            string status_cmd = tt.ReadValue("server", "ma6", @"system.ini");
+                            string host_cmd = tt.ReadValue("server", "host_url", @"system.ini");
+                            string ma6_cmd = tt.ReadValue("server", "ma6", @"system.ini");
                             string token_cmd = tt.ReadValue("server", "token", @"system.ini");
                             string bmbh_cmd = tt.ReadValue("server", "bmbh", @"system.ini");
                             string userid_cmd = tt.ReadValue("server", "username", @"system.ini");
 
                             string strkh = textBox1.Text;
                             //接口调用查询会员
-                            string url = str + "/Pos/PosMain";
+                            string url = host_cmd + "/Pos/PosMain";
                             // JsonConvert.ToString quotes and escapes each value, and the ?? turns
                             // a missing ini value into an empty JSON string.
-                            string json = @"{""sixCode"":" + JsonConvert.ToString(status_cmd ?? "") + @",""token"":" + JsonConvert.ToString(token_cmd ?? "") + @" ,""method"":""QueryHy"",""kh"":" + JsonConvert.ToString(strkh ?? "") + @",""bmbh"":" + JsonConvert.ToString(bmbh_cmd ?? "") + @",""ygbh"":" + JsonConvert.ToString(userid_cmd ?? "") + @"}";
+                            string json = @"{""sixCode"":" + JsonConvert.ToString(ma6_cmd ?? "") + @",""token"":" + JsonConvert.ToString(token_cmd ?? "") + @" ,""method"":""QueryHy"",""kh"":" + JsonConvert.ToString(strkh ?? "") + @",""bmbh"":" + JsonConvert.ToString(bmbh_cmd ?? "") + @",""ygbh"":" + JsonConvert.ToString(userid_cmd ?? "") + @"}";
 
                             //调用接口
                             string st = tt.wfPostDataToUrl(json, url);
@@ -258,10 +256,10 @@ namespace pos
             string text = textBox1.Text;
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
-                string strsix = dataGridView1.Rows[i].Cells["kh"].Value.ToString();
+                string strkh = dataGridView1.Rows[i].Cells["kh"].Value.ToString();
                 string strname = dataGridView1.Rows[i].Cells["xm"].Value.ToString();
 
-                if (strsix.IndexOf(text) > -1 || strname.IndexOf(text) > -1)
+                if (strkh.IndexOf(text) > -1 || strname.IndexOf(text) > -1)
                 {
                 }
 

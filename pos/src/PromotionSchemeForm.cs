@@ -24,7 +24,7 @@ namespace pos
             string host_url = clsTool.ReadValue("server", "host_url", "system.ini");
             string ma6 = clsTool.ReadValue("server", "ma6", "system.ini");
             string token = clsTool.ReadValue("server", "token", "system.ini");
-            string strsql,strresult,ygbh,kh,spkh,bmbh,rq,ssje;
+            string strjson,strresult,ygbh,kh,spkh,bmbh,rq,ssje;
 
             rq = DateTime.Now.ToString("yyyy-MM-dd");
             ygbh = clsTool.ReadValue("server", "username", "system.ini");
@@ -36,17 +36,17 @@ namespace pos
 
             // Values are spliced in without escaping, so none may contain a double quote or
             // backslash. ls_cx_ref is inserted raw and must already be a JSON array.
-            strsql = "{\"sixCode\":\"" + ma6 + "\",\"Method\": \"QueryCxfa\",\"ygbh\":\"" + ygbh + "\",\"spkh\": \"" + spkh + "\",\"ssje\": \"" + ssje + "\",\"kh\":\"" + kh + "\",\"bmbh\":\"" + bmbh + "\",\"rq\":\"" + rq + "\",\"token\":\"" + token + "\",\"goods\":" + PublicValue.ls_cx_ref + "}"; 
-            strresult = clsTool.wfPostDataToUrl(strsql, url);
+            strjson = "{\"sixCode\":\"" + ma6 + "\",\"Method\": \"QueryCxfa\",\"ygbh\":\"" + ygbh + "\",\"spkh\": \"" + spkh + "\",\"ssje\": \"" + ssje + "\",\"kh\":\"" + kh + "\",\"bmbh\":\"" + bmbh + "\",\"rq\":\"" + rq + "\",\"token\":\"" + token + "\",\"goods\":" + PublicValue.ls_cx_ref + "}"; 
+            strresult = clsTool.wfPostDataToUrl(strjson, url);
 
-            JObject akv = (JObject)JsonConvert.DeserializeObject(strresult);
+            JObject reply = (JObject)JsonConvert.DeserializeObject(strresult);
             // wfPostDataToUrl returns "" on failure, which deserializes to null. That, or any code
             // other than "Y", leaves the grid empty and GoodsJson as "[".
-            if (akv != null && akv["code"].ToString() == "Y")
+            if (reply != null && reply["code"].ToString() == "Y")
             {
                 // Parsing the ToString text accepts body either as a nested array or as a
                 // JSON-encoded string.
-                JArray results = (JArray)JsonConvert.DeserializeObject(akv["body"].ToString());
+                JArray results = (JArray)JsonConvert.DeserializeObject(reply["body"].ToString());
                 for (int j = 0; j < results.Count; j++)
                 {
                     int n = dataGridView1.Rows.Add();

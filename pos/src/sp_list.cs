@@ -124,38 +124,38 @@ namespace pos
             string httpUrl = ser+"/Pos/PosMain";
 
             
-            string wfhttpresul11 = ss1.wfPostDataToUrl(strParmList, httpUrl);
-            JObject body22 = (JObject)JsonConvert.DeserializeObject(wfhttpresul11);
-            if (body22["code"].ToString() == "Y")
+            string replyText = ss1.wfPostDataToUrl(strParmList, httpUrl);
+            JObject reply = (JObject)JsonConvert.DeserializeObject(replyText);
+            if (reply["code"].ToString() == "Y")
             {
-                string spkh = body22["body"]["spkh"].ToString();
-                string spmc = body22["body"]["spmc"].ToString();
-                string ysbh = body22["body"]["ysbh"].ToString();
-                string ysmc = body22["body"]["ysmc"].ToString();
-                string cmbt = body22["body"]["cmbt"].ToString();
-                string bxbh = body22["body"]["bxbh"].ToString();
-                string jldw = body22["body"]["jldw"].ToString();
-                string lsjg = body22["body"]["lsj"].ToString();
-                string dj = body22["body"]["dj"].ToString();
-                string bqkc = body22["body"]["bqkc"].ToString();
-                string zkl = body22["body"]["zkl"].ToString();
-                string spbh = body22["body"]["spbh"].ToString();
-                string yslsh = body22["body"]["yslsh"].ToString();
-                string cmbh = body22["body"]["cmbh"].ToString();
-                string bxmc = body22["body"]["bxmc"].ToString();
-                string lsh = body22["body"]["lsh"].ToString();
-                string lshjl = body22["body"]["lshjl"].ToString();
-                string tmbh = body22["body"]["tmbh"].ToString();
-                string yslsj = body22["body"]["yslsj"].ToString();
-                string yszkl = body22["body"]["yszkl"].ToString();
-                string ybcxfabh = body22["body"]["ybcxfabh"].ToString();
-                string cmzbm = body22["body"]["cmzbm"].ToString();
-                string gszdj = body22["body"]["gszdj"].ToString();
-                string zklb = body22["body"]["zklb"].ToString();
-                string lshyj = body22["body"]["lshyj"].ToString();
-                string lshyzk = body22["body"]["lshyzk"].ToString();
-                string jgzzpzh = body22["body"]["jgzzpzh"].ToString();
-                string zke = Convert.ToString(Convert.ToDecimal(body22["body"]["lsj"].ToString()) * 1 - Convert.ToDecimal(body22["body"]["dj"].ToString()));
+                string spkh = reply["body"]["spkh"].ToString();
+                string spmc = reply["body"]["spmc"].ToString();
+                string ysbh = reply["body"]["ysbh"].ToString();
+                string ysmc = reply["body"]["ysmc"].ToString();
+                string cmbt = reply["body"]["cmbt"].ToString();
+                string bxbh = reply["body"]["bxbh"].ToString();
+                string jldw = reply["body"]["jldw"].ToString();
+                string lsjg = reply["body"]["lsj"].ToString();
+                string dj = reply["body"]["dj"].ToString();
+                string bqkc = reply["body"]["bqkc"].ToString();
+                string zkl = reply["body"]["zkl"].ToString();
+                string spbh = reply["body"]["spbh"].ToString();
+                string yslsh = reply["body"]["yslsh"].ToString();
+                string cmbh = reply["body"]["cmbh"].ToString();
+                string bxmc = reply["body"]["bxmc"].ToString();
+                string lsh = reply["body"]["lsh"].ToString();
+                string lshjl = reply["body"]["lshjl"].ToString();
+                string tmbh = reply["body"]["tmbh"].ToString();
+                string yslsj = reply["body"]["yslsj"].ToString();
+                string yszkl = reply["body"]["yszkl"].ToString();
+                string ybcxfabh = reply["body"]["ybcxfabh"].ToString();
+                string cmzbm = reply["body"]["cmzbm"].ToString();
+                string gszdj = reply["body"]["gszdj"].ToString();
+                string zklb = reply["body"]["zklb"].ToString();
+                string lshyj = reply["body"]["lshyj"].ToString();
+                string lshyzk = reply["body"]["lshyzk"].ToString();
+                string jgzzpzh = reply["body"]["jgzzpzh"].ToString();
+                string zke = Convert.ToString(Convert.ToDecimal(reply["body"]["lsj"].ToString()) * 1 - Convert.ToDecimal(reply["body"]["dj"].ToString()));
                 
                 String Sptmp = new JObject { { "spkh", spkh }, { "spmc", spmc }, { "ysbh", ysbh }, { "ysmc", ysmc }, { "cmbt", cmbt }, { "bxbh", bxbh }, { "jldw", jldw }, { "lsjg", lsjg }, { "dj", dj }, { "bqkc", bqkc }, { "zkl", zkl }, { "spbh", spbh }, { "yslsh", yslsh }, { "cmbh", cmbh }, { "bxmc", bxmc }, { "lsh", lsh }, { "lshjl", lshjl }, { "tmbh", tmbh }, { "yslsj", yslsj }, { "yszkl", yszkl }, { "ybcxfabh", ybcxfabh }, { "cmzbm", cmzbm }, { "gszdj", gszdj }, { "zklb", zklb }, { "lshyj", lshyj }, { "lshyzk", lshyzk }, { "jgzzpzh", jgzzpzh }, { "zke", zke }, { "lsfs", lsfs }, { "lsfsmc", lsfsmc }, { "yyyh", g_dgbh } }.ToString(Formatting.None);
                 PublicValue.pos_tmp_data=Sptmp;
@@ -163,7 +163,7 @@ namespace pos
             }
             else
             {
-                ls_return = body22["message"].ToString();
+                ls_return = reply["message"].ToString();
             }
             
             return ls_return;
@@ -171,7 +171,6 @@ namespace pos
         private void textBox1_KeyDown(object sender, KeyEventArgs e)
         {
             tools ss = new tools();
-            string buqu = textBox1.Text;
             String ip = ss.ReadValue("me", "ip", "system.ini");
             String database = ss.ReadValue("me", "database", "system.ini");
             String sa = ss.ReadValue("me", "sa", "system.ini");
@@ -180,7 +179,7 @@ namespace pos
             String ypp = "%";
             String g_my_user = EscapeSql(g_ccy_dm);
             String g_rq_sp = EscapeSql(g_rq);
-            string searchtxt = EscapeSql(buqu) + "%";
+            string searchtxt = EscapeSql(textBox1.Text) + "%";
             string listtop = "50";
             String ls_bmbh = EscapeSql(g_bmbh);
             if (checkBox2.Checked == true) g_my_store = "Y";
@@ -198,8 +197,7 @@ namespace pos
                 {
                     foreach (DataGridViewRow row in dataGridView1.Rows)
                     {
-                        int index = row.Index;
-                        dataGridView1.Rows[index].Selected = false;
+                        row.Selected = false;
                     }
                     dataGridView1.Rows[rowIndex - 1].Selected = true;
                     rowIndex = rowIndex - 1;
@@ -213,8 +211,7 @@ namespace pos
                 {
                     foreach (DataGridViewRow row in dataGridView1.Rows)
                     {
-                        int index = row.Index;
-                        dataGridView1.Rows[index].Selected = false;
+                        row.Selected = false;
                     }
                     dataGridView1.Rows[rowIndex + 1].Selected = true;
                     rowIndex = rowIndex + 1;
@@ -257,8 +254,8 @@ namespace pos
                 {
                     if (dataGridView1.Rows.Count > 0)
                     {
-                        string spkh= dataGridView1.Rows[rowIndex].Cells["tmbh"].Value.ToString();
-                        string a = find_tm(spkh);
+                        string tmbh= dataGridView1.Rows[rowIndex].Cells["tmbh"].Value.ToString();
+                        string a = find_tm(tmbh);
                         if (a=="1")
                         {
                             DialogResult = DialogResult.OK;
