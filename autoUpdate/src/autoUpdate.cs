@@ -98,7 +98,7 @@ namespace autoUpdate
         {
             tools t = new tools();
             string filename = t.ReadValue("upload", "filename", "system.ini");
-            String LastUpManualTime = t.ReadValue("upload", "down_url", "system.ini");
+            String downUrl = t.ReadValue("upload", "down_url", "system.ini");
 
             if (File.Exists(Application.StartupPath + "\\" + filename))
             {
@@ -121,7 +121,7 @@ namespace autoUpdate
                 }
             }
 
-            if (!DownloadFile(filename, LastUpManualTime)) return;
+            if (!DownloadFile(filename, downUrl)) return;
 
             //关闭pos进程
             Process[] p = Process.GetProcessesByName("pos");
@@ -143,8 +143,8 @@ namespace autoUpdate
         {
             tools t = new tools();
             System.IO.DirectoryInfo dirInfo = new System.IO.DirectoryInfo(System.IO.Path.GetTempPath() + "");
-            string oldDir = dirInfo + path;
-            if (System.IO.File.Exists(oldDir))
+            string zipPath = dirInfo + path;
+            if (System.IO.File.Exists(zipPath))
             {
                 string newDir = Application.StartupPath + "\\" + "autoupload";
                 if (!System.IO.Directory.Exists(newDir))
@@ -153,15 +153,15 @@ namespace autoUpdate
                 }
                 try
                 {
-                    t.UnZip(oldDir, newDir);
+                    t.UnZip(zipPath, newDir);
                     System.IO.DirectoryInfo myDir = new System.IO.DirectoryInfo(newDir);
-                    System.IO.FileInfo[] myDirInfo = myDir.GetFiles();
-                    for (int i = 0; i < myDirInfo.Length; i++)
+                    System.IO.FileInfo[] myFiles = myDir.GetFiles();
+                    for (int i = 0; i < myFiles.Length; i++)
                     {
-                        System.IO.FileInfo myDirFor = myDirInfo[i];
-                        System.IO.File.Copy(myDirFor.FullName, Application.StartupPath + "\\" + myDirFor.Name, true);
+                        System.IO.FileInfo myFile = myFiles[i];
+                        System.IO.File.Copy(myFile.FullName, Application.StartupPath + "\\" + myFile.Name, true);
                     }
-                    System.IO.File.Delete(oldDir);
+                    System.IO.File.Delete(zipPath);
                     System.IO.Directory.Delete(newDir, true);
 
                     #region 重启
@@ -206,7 +206,7 @@ namespace autoUpdate
                 myDateFormatInfo = new System.Globalization.DateTimeFormatInfo();
                 #endregion
                 DirectoryInfo dirInfo = new DirectoryInfo(System.IO.Path.GetTempPath() + "");
-                string dir = dirInfo + FileName;
+                string filePath = dirInfo + FileName;
                 myReq = (HttpWebRequest)HttpWebRequest.Create(strUrl);
 
                 myResp = (HttpWebResponse)myReq.GetResponse();
@@ -217,7 +217,7 @@ namespace autoUpdate
                 long totalBytes = myResp.ContentLength;
                 progressBar1.Maximum = Convert.ToInt32(Math.Max(totalBytes, 0));
                 ns = myResp.GetResponseStream();
-                fs = new System.IO.FileStream(dir, System.IO.FileMode.Create);
+                fs = new System.IO.FileStream(filePath, System.IO.FileMode.Create);
                 int totalDownloadedByte = 0;
                 byte[] buffer = new byte[1024];
                 int bytesRead = ns.Read(buffer, 0, buffer.Length);
@@ -231,7 +231,7 @@ namespace autoUpdate
                 }
                 fs.Close();
                 ns.Close();
-                File.SetLastWriteTime(dir, lastModifed);
+                File.SetLastWriteTime(filePath, lastModifed);
                 return true;
             }
             catch (System.Exception err)
@@ -415,7 +415,7 @@ namespace autoUpdate
         {
             String path = Directory.GetCurrentDirectory();
             StringBuilder temp = new StringBuilder(255);
-            int i = GetPrivateProfileString(section, key, "", temp, 255, path + '/' + filename);
+            GetPrivateProfileString(section, key, "", temp, 255, path + '/' + filename);
             return temp.ToString();
         }
         /// <summary>
