@@ -83,8 +83,8 @@ namespace Tests
                 Enter(m, code);
         }
 
-        // Issue 4: the main window keeps the server's parameters and a product picked in sp_list
-        // joins the sale, lsje summing its lines.
+        // The main window keeps the server's parameters and a product picked in sp_list joins the
+        // sale, lsje summing its lines.
         [Fact]
         public void MainWindowHoldsParametersAndSumsPickedProducts()
         {

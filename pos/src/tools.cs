@@ -295,7 +295,7 @@ namespace pos
 
                 // GDI+ needs the source stream open for the bitmap's whole life, so Save must
                 // happen inside this using block.
-                Bitmap bitmap = new Bitmap((Stream)streamBitmap);
+                Bitmap bitmap = new Bitmap(streamBitmap);
 
                 bitmap.Save(filename, System.Drawing.Imaging.ImageFormat.Jpeg);
                 bitmap.Dispose();
