@@ -102,38 +102,36 @@ namespace pos
             print_name = p.ReadValue("printer", "name", "print_set.ini");
             g_size = p.ReadValue("gub", "size", "print_set.ini");
 
-            string gg_t = PublicValue.ywPosParm;
             // Each lookup in Load throws if its key is missing, because the indexer returns null
             // and ToString is then called on it. Only wx_xcx_appid has a fallback, so any other
             // missing key stops Load.
-            JObject ggg_jsonData = (JObject)JsonConvert.DeserializeObject(gg_t);
-            wechatPayCompanyId = ggg_jsonData["wechatpaycompanyid"].ToString();
+            JObject ywPosParm = (JObject)JsonConvert.DeserializeObject(PublicValue.ywPosParm);
+            wechatPayCompanyId = ywPosParm["wechatpaycompanyid"].ToString();
 
-            string qm3 = PublicValue.QjConfig;
             ma6 = p.ReadValue("server", "ma6", "system.ini");
             token = p.ReadValue("server", "token", "system.ini");
             g_dw = p.ReadValue("server", "gdwmc", "system.ini");
             g_ccy_dm = p.ReadValue("server", "username", "system.ini");
             g_ccy_mc = p.ReadValue("server", "usermc", "system.ini");
             g_rq = p.ReadValue("server", "g_rq", "system.ini");
-            JObject gg_jsonData = (JObject)JsonConvert.DeserializeObject(qm3);
-            jdstokenurl = gg_jsonData["jds_token_url#jds"]["bzxx"].ToString();
-            consumeurl = gg_jsonData["commonjdscoupon#jds"]["bzxx"].ToString();
+            JObject qjConfig = (JObject)JsonConvert.DeserializeObject(PublicValue.QjConfig);
+            jdstokenurl = qjConfig["jds_token_url#jds"]["bzxx"].ToString();
+            consumeurl = qjConfig["commonjdscoupon#jds"]["bzxx"].ToString();
             g_bmbh = p.ReadValue("server", "bmbh", "system.ini");
-            g_property = gg_jsonData["spsfjm#xtcs"]["qybz"].ToString();
-            jdstokenurl = gg_jsonData["jds_token_url#jds"]["bzxx"].ToString();
-            consumeurl = gg_jsonData["commonjdscoupon#jds"]["bzxx"].ToString();
-            g_lyjs = gg_jsonData["pos_lyjs#pos_lyjs_fl"]["qybz"].ToString();
-            ppqx = gg_jsonData["sfqyppqx#xtcs"]["qybz"].ToString();
-            bx_permit = gg_jsonData["goods_property#spbx"]["qybz"].ToString();
-            curUrl = gg_jsonData["ymt_share_url#ymt"]["bzxx"].ToString();
-            g_zdzk = gg_jsonData["sfqyygzdzk#xtcs"]["qybz"].ToString();
+            g_property = qjConfig["spsfjm#xtcs"]["qybz"].ToString();
+            jdstokenurl = qjConfig["jds_token_url#jds"]["bzxx"].ToString();
+            consumeurl = qjConfig["commonjdscoupon#jds"]["bzxx"].ToString();
+            g_lyjs = qjConfig["pos_lyjs#pos_lyjs_fl"]["qybz"].ToString();
+            ppqx = qjConfig["sfqyppqx#xtcs"]["qybz"].ToString();
+            bx_permit = qjConfig["goods_property#spbx"]["qybz"].ToString();
+            curUrl = qjConfig["ymt_share_url#ymt"]["bzxx"].ToString();
+            g_zdzk = qjConfig["sfqyygzdzk#xtcs"]["qybz"].ToString();
 
             try
             {
                 // A missing wx_xcx_appid entry counts as switched off ("0"), and wx_xcx_appid and
                 // jg_URL then stay null.
-                wx_xcx_appid_sw = gg_jsonData["wx_xcx_appid#wx_xcx"]["qybz"].ToString();
+                wx_xcx_appid_sw = qjConfig["wx_xcx_appid#wx_xcx"]["qybz"].ToString();
             }
             catch
             {
@@ -142,18 +140,17 @@ namespace pos
 
             if (wx_xcx_appid_sw == "1")
             {
-                wx_xcx_appid = gg_jsonData["wx_xcx_appid#wx_xcx"]["bzxx"].ToString();
-                jg_URL = gg_jsonData["wx_xcx_ymt_host#wx_xcx"]["bzxx"].ToString();
+                wx_xcx_appid = qjConfig["wx_xcx_appid#wx_xcx"]["bzxx"].ToString();
+                jg_URL = qjConfig["wx_xcx_ymt_host#wx_xcx"]["bzxx"].ToString();
             }
  
-            dikou = gg_jsonData["jdscoupondikouhuokuan#jds"]["qybz"].ToString();
-            tmlsh_bz = gg_jsonData["sfyxtmlsh#xtcs"]["qybz"].ToString();
+            dikou = qjConfig["jdscoupondikouhuokuan#jds"]["qybz"].ToString();
+            tmlsh_bz = qjConfig["sfyxtmlsh#xtcs"]["qybz"].ToString();
 
             g_qdid = p.ReadValue("server", "qdid", "system.ini");
 
-            JObject ggb_jsonData = (JObject)JsonConvert.DeserializeObject(gg_t);
-            g_qjfs = ggb_jsonData["xsmrjg"].ToString();
-            isallowstock = ggb_jsonData["isallowstock"].ToString();
+            g_qjfs = ywPosParm["xsmrjg"].ToString();
+            isallowstock = ywPosParm["isallowstock"].ToString();
 
             // Without the ppqx flag, g_ppqx is "%" rather than the user code.
             if (ppqx == "1")
@@ -161,14 +158,12 @@ namespace pos
             else
                 g_ppqx = "%";
 
-            string gg_tt = PublicValue.ywPosParm;
-            JObject jsonData = (JObject)JsonConvert.DeserializeObject(gg_tt);
-            string wechatpaycompanyid = jsonData["wechatpaycompanyid"].ToString();
-            string wechatpaycompanyname = jsonData["wechatpaycompanyname"].ToString();
-            string walletid = jsonData["jdsorgid"].ToString();
-            string walletkey = jsonData["paykey"].ToString();
-            string walletprivatekey = jsonData["payprivatekey"].ToString();
-            string walletpublickey = jsonData["paypublickey"].ToString();
+            string wechatpaycompanyid = ywPosParm["wechatpaycompanyid"].ToString();
+            string wechatpaycompanyname = ywPosParm["wechatpaycompanyname"].ToString();
+            string walletid = ywPosParm["jdsorgid"].ToString();
+            string walletkey = ywPosParm["paykey"].ToString();
+            string walletprivatekey = ywPosParm["payprivatekey"].ToString();
+            string walletpublickey = ywPosParm["paypublickey"].ToString();
             // Online payment is on only when all six wallet settings in ywPosParm are non-empty.
             // OnlinePayment "0" disables zf0 and makes Enter refuse any shortfall.
             if (wechatpaycompanyid == "" || wechatpaycompanyname == "" || walletid == "" || walletkey == "" || walletprivatekey == "" || walletpublickey == "")
@@ -178,9 +173,7 @@ namespace pos
             }
             else PublicValue.OnlinePayment = "1";
 
-            String gg = PublicValue.QjConfig;
-            JObject gg_jsonDatas = (JObject)JsonConvert.DeserializeObject(gg);
-            g_gwq = gg_jsonDatas["jdscoupondikouhuokuan#jds"]["qybz"].ToString();
+            g_gwq = qjConfig["jdscoupondikouhuokuan#jds"]["qybz"].ToString();
 
             // i + 1 gives the keys "01#pos_fklx" to "10#pos_fklx". The name for "02" always labels
             // mc0, whether or not it is enabled. qybz "1" unlocks the matching box, except for
@@ -188,8 +181,8 @@ namespace pos
             for (int i = 0; i < 10; i++)
             {
                 string xh = FormatTwoDigits(i + 1);
-                string qybz = gg_jsonDatas[xh + "#pos_fklx"]["qybz"].ToString();
-                string csmc = gg_jsonDatas[xh + "#pos_fklx"]["csmc"].ToString();
+                string qybz = qjConfig[xh + "#pos_fklx"]["qybz"].ToString();
+                string csmc = qjConfig[xh + "#pos_fklx"]["csmc"].ToString();
                 if (xh == "02") mc0.Text = csmc + ":";
                 if (qybz == "1") {
                     if (xh != "02" && xh != "04") {
@@ -238,11 +231,10 @@ namespace pos
                     }
                 }
             }
-            string qm = PublicValue.pos_jz_data;
-            JObject ggg = (JObject)JsonConvert.DeserializeObject(qm);
+            JObject sale = (JObject)JsonConvert.DeserializeObject(PublicValue.pos_jz_data);
             // The total is right-aligned to width 7 with two decimals, so 128.5 becomes " 128.50".
             // Every handler parses the total back from label2.Text.
-            string g_dissum = string.Format("{0,7:f2}", Convert.ToDecimal(ggg["lsje"]));
+            string g_dissum = string.Format("{0,7:f2}", Convert.ToDecimal(sale["lsje"]));
             label2.AutoSize = true;
             label2.TextAlign = ContentAlignment.MiddleRight;
             label2.Text = g_dissum;
@@ -383,41 +375,25 @@ namespace pos
                                 // xj 120 and nothing else gives 20.
                                 zhaoling.Text = Convert.ToString(zcx1 - Convert.ToDecimal(label2.Text));
 
-                                string xx = xj.Text;
-                                string czz = czk.Text;
-                                string zf00 = zf0.Text;
-                                string zff2 = zf2.Text;
-                                string zff1 = zf1.Text;
-                                string gg = gwq.Text;
-                                string de = dd.Text;
-                                string z3 = zf3.Text;
-                                string z4 = zf4.Text;
-                                string z5 = zf5.Text;
-                                string z6 = zf6.Text;
-                                string z7 = zf7.Text;
-                                string z8 = zf8.Text;
-                                string z9 = zf9.Text;
-                                string zl = zhaoling.Text;
-                                string gg_t = PublicValue.pos_jz_data;
-                                JObject robj = (JObject)JsonConvert.DeserializeObject(gg_t);
+                                JObject robj = (JObject)JsonConvert.DeserializeObject(PublicValue.pos_jz_data);
                                 // The server gets xj net of change: xj 120 with change 20 is sent
                                 // as 100, and the change goes separately under "zl".
-                                decimal netCash = Convert.ToDecimal(xx) - Convert.ToDecimal(zl);
+                                decimal netCash = Convert.ToDecimal(xj.Text) - Convert.ToDecimal(zhaoling.Text);
                                 robj["xj"]=netCash.ToString();
-                                robj["hyk"] = czz;
-                                robj["ng"] = zf00;
-                                robj["ngq"] = zff2;
-                                robj["xyk"] = zff1;
-                                robj["gwq"] = gg;
-                                robj["dj"] = de;
-                                robj["yhe"] = z3;
-                                robj["zdyzf"] = z4;
-                                robj["zdyzf1"] = z5;
-                                robj["zdyzf2"] = z6;
-                                robj["zdyzf3"] = z7;
-                                robj["zdyzf4"] = z8;
-                                robj["zdyzf5"] = z9;
-                                robj["zl"] = zl;
+                                robj["hyk"] = czk.Text;
+                                robj["ng"] = zf0.Text;
+                                robj["ngq"] = zf2.Text;
+                                robj["xyk"] = zf1.Text;
+                                robj["gwq"] = gwq.Text;
+                                robj["dj"] = dd.Text;
+                                robj["yhe"] = zf3.Text;
+                                robj["zdyzf"] = zf4.Text;
+                                robj["zdyzf1"] = zf5.Text;
+                                robj["zdyzf2"] = zf6.Text;
+                                robj["zdyzf3"] = zf7.Text;
+                                robj["zdyzf4"] = zf8.Text;
+                                robj["zdyzf5"] = zf9.Text;
+                                robj["zl"] = zhaoling.Text;
                                 ser = p.ReadValue("server", "host_url", "system.ini");
                                 string g_p = JsonConvert.SerializeObject(robj);
                                 // The sale is posted to host_url from system.ini plus
@@ -426,13 +402,13 @@ namespace pos
                                 // printed for.
                                 string pos = ser + "/Pos/PosMain";
                                 string data = p.wfPostDataToUrl(g_p, pos);
-                                JObject jarray = (JObject)JsonConvert.DeserializeObject(data);
+                                JObject reply = (JObject)JsonConvert.DeserializeObject(data);
                                 // Only "Y" counts as success. Any other code shows the server
                                 // message and keeps the dialog open so the amounts can be changed.
-                                if (jarray["code"].ToString() == "Y")
+                                if (reply["code"].ToString() == "Y")
                                 {
-                                    MessageBox.Show(jarray["message"].ToString());
-                                    string pzh = jarray["pzh"].ToString();
+                                    MessageBox.Show(reply["message"].ToString());
+                                    string pzh = reply["pzh"].ToString();
                                     esc_print print = new esc_print();
                                     switch (g_dyfs)
                                     {
@@ -449,7 +425,7 @@ namespace pos
                                     this.DialogResult = DialogResult.OK;
                                 }
                                 else
-                                { MessageBox.Show(jarray["message"].ToString()); }
+                                { MessageBox.Show(reply["message"].ToString()); }
 
                             }
                         }
