@@ -79,7 +79,7 @@ namespace pos
                     member_user_id = "";
                     member_card_id = "";
                 }
-                string obj1 = JsonConvert.SerializeObject(new JObject(
+                string payRequest = JsonConvert.SerializeObject(new JObject(
                     new JProperty("sixCode", ma6),
                     new JProperty("token", token),
                     new JProperty("method", "Pay"),
@@ -95,11 +95,11 @@ namespace pos
                 // loaded in zhifu_Load.
                 ser = c.ReadValue("server", "host_url", "system.ini");
                 string posurl = ser + "/Pos/PosMain";
-                string posstr = c.wfPostDataToUrl(obj1, posurl);
-                JObject o = (JObject)JsonConvert.DeserializeObject(posstr);
+                string payResult = c.wfPostDataToUrl(payRequest, posurl);
+                JObject payReply = (JObject)JsonConvert.DeserializeObject(payResult);
                 // A reply without a code key throws here. Only the payjyh read below is guarded by
                 // a catch.
-                if (o["code"].ToString() == "Y")
+                if (payReply["code"].ToString() == "Y")
                 {
                     string xj = feeObj["xj"].ToString();
                     string hyk = feeObj["czk"].ToString();
@@ -116,47 +116,46 @@ namespace pos
                     string zdyzf4 = feeObj["zf8"].ToString();
                     string zdyzf5 = feeObj["zf9"].ToString();
                     string zl = feeObj["zhaoling"].ToString();
-                    string shouyin_data1 = PublicValue.pos_jz_data;
-                    JObject shouyin_obj1 = (JObject)JsonConvert.DeserializeObject(shouyin_data1);
+                    JObject sale = (JObject)JsonConvert.DeserializeObject(PublicValue.pos_jz_data);
                     // Net cash is xj minus zhaoling: xj 100 with zhaoling 20 records 80. Here it
                     // is stored as a JSON number. The PayQuery path stores the same value as a
                     // string.
                     decimal netCash = Convert.ToDecimal(xj) - Convert.ToDecimal(zl);
-                    shouyin_obj1["xj"] = netCash;
-                    shouyin_obj1["hyk"] = hyk;
-                    shouyin_obj1["ng"] = ng;
-                    shouyin_obj1["ngq"] = ngq;
-                    shouyin_obj1["xyk"] = xyk;
-                    shouyin_obj1["gwq"] = gwq;
-                    shouyin_obj1["dj"] = dj;
-                    shouyin_obj1["yhe"] = yhe;
-                    shouyin_obj1["zdyzf"] = zdyzf;
-                    shouyin_obj1["zdyzf1"] = zdyzf1;
-                    shouyin_obj1["zdyzf2"] = zdyzf2;
-                    shouyin_obj1["zdyzf3"] = zdyzf3;
-                    shouyin_obj1["zdyzf4"] = zdyzf4;
-                    shouyin_obj1["zdyzf5"] = zdyzf5;
+                    sale["xj"] = netCash;
+                    sale["hyk"] = hyk;
+                    sale["ng"] = ng;
+                    sale["ngq"] = ngq;
+                    sale["xyk"] = xyk;
+                    sale["gwq"] = gwq;
+                    sale["dj"] = dj;
+                    sale["yhe"] = yhe;
+                    sale["zdyzf"] = zdyzf;
+                    sale["zdyzf1"] = zdyzf1;
+                    sale["zdyzf2"] = zdyzf2;
+                    sale["zdyzf3"] = zdyzf3;
+                    sale["zdyzf4"] = zdyzf4;
+                    sale["zdyzf5"] = zdyzf5;
                     // These four fields come from the Pay reply. On the PayQuery path only
                     // paystaus is copied, so the others keep whatever pos_jz_data already held.
-                    shouyin_obj1["mchtradeno"] = o["mchtradeno"];
-                    shouyin_obj1["payjyh"] = o["payjyh"];
-                    shouyin_obj1["zfqd"] = o["zfqd"];
-                    shouyin_obj1["paystaus"] = o["paystaus"];
-                    string str6 = JsonConvert.SerializeObject(shouyin_obj1);
+                    sale["mchtradeno"] = payReply["mchtradeno"];
+                    sale["payjyh"] = payReply["payjyh"];
+                    sale["zfqd"] = payReply["zfqd"];
+                    sale["paystaus"] = payReply["paystaus"];
+                    string saleRequest = JsonConvert.SerializeObject(sale);
                     // The sale record goes to the same PosMain URL as the charge. Its body is
                     // pos_jz_data with the fields above overwritten, so pos_jz_data must parse as
                     // a JSON object.
-                    string strs6 = c.wfPostDataToUrl(str6, posurl);
-                    JObject o2 = (JObject)JsonConvert.DeserializeObject(strs6);
+                    string saleResult = c.wfPostDataToUrl(saleRequest, posurl);
+                    JObject saleReply = (JObject)JsonConvert.DeserializeObject(saleResult);
                     // On Y, pzh is stored before DialogResult is set, so the caller can read
                     // PublicValue.VoucherNumber once ShowDialog returns. Otherwise the coupon tied
                     // to the scanned code is revoked, but only when jds_discountAmount is above
                     // zero. Convert.ToDecimal gives 0 for a null string, so null skips revocation,
                     // while an empty string throws FormatException. Either way the recording
                     // message shows and the dialog ends with Abort.
-                    if (o2["code"].ToString() == "Y")
+                    if (saleReply["code"].ToString() == "Y")
                     {
-                        string pzh = o2["pzh"].ToString();
+                        string pzh = saleReply["pzh"].ToString();
                         PublicValue.VoucherNumber = pzh;
                         this.DialogResult = System.Windows.Forms.DialogResult.OK;
                     }
@@ -165,7 +164,7 @@ namespace pos
                         //撤销优惠劵
                         if (Convert.ToDecimal(PublicValue.jds_discountAmount) > 0)
                         {
-                            string obj3 = JsonConvert.SerializeObject(new JObject(
+                            string revokeRequest = JsonConvert.SerializeObject(new JObject(
                                 new JProperty("sixCode", ma6),
                                 new JProperty("token", token),
                                 new JProperty("method", "RevocationJdsCode"),
@@ -174,17 +173,17 @@ namespace pos
                                 new JProperty("mchId", wechatPayCompanyId),
                                 new JProperty("jdstokenurl", jdstokenurl),
                                 new JProperty("revocationurl", consumeurl)));
-                            string strl3 = c.wfPostDataToUrl(obj3, posurl);
-                            JObject o3 = (JObject)JsonConvert.DeserializeObject(strl3);
+                            string revokeResult = c.wfPostDataToUrl(revokeRequest, posurl);
+                            JObject revokeReply = (JObject)JsonConvert.DeserializeObject(revokeResult);
                             // The revocation message shows only when revocation succeeds.
-                            if (o3["code"].ToString() == "Y")
+                            if (revokeReply["code"].ToString() == "Y")
                             {
                                     DialogResult = DialogResult.Abort;
-                                    MessageBox.Show(o3["message"].ToString());
+                                    MessageBox.Show(revokeReply["message"].ToString());
                             }
-                            MessageBox.Show(o2["message"].ToString());
+                            MessageBox.Show(saleReply["message"].ToString());
                         }
-                        else MessageBox.Show(o2["message"].ToString());
+                        else MessageBox.Show(saleReply["message"].ToString());
                         DialogResult = DialogResult.Abort;
                     }
                 }
@@ -197,7 +196,7 @@ namespace pos
                     string payjyh = "";
                     try
                     {
-                        payjyh = o["payjyh"].ToString();
+                        payjyh = payReply["payjyh"].ToString();
                     }
                     catch
                     {
@@ -205,25 +204,25 @@ namespace pos
                     }
                     if (payjyh == "")
                     {
-                        MessageBox.Show(o["message"].ToString());
+                        MessageBox.Show(payReply["message"].ToString());
                         DialogResult = System.Windows.Forms.DialogResult.Abort;
                     }
                     else
                     {
                         //pos没返回，再查询
-                        string obj2 = JsonConvert.SerializeObject(new JObject(
+                        string queryRequest = JsonConvert.SerializeObject(new JObject(
                             new JProperty("sixCode", ma6),
                             new JProperty("token", token),
                             new JProperty("method", "PayQuery"),
                             new JProperty("ygbh", g_ccy_dm),
                             new JProperty("bmbh", g_bmbh),
                             new JProperty("qdid", g_qdid),
-                            new JProperty("out_trade_no", o["payjyh"].ToString())));
+                            new JProperty("out_trade_no", payReply["payjyh"].ToString())));
                         // PayQuery is sent once. A non-Y reply shows its message and ends the dialog
                         // with Abort.
-                        string str2 = c.wfPostDataToUrl(obj2, posurl);
-                        JObject o1 = (JObject)JsonConvert.DeserializeObject(str2);
-                        if (o1["code"].ToString() == "Y")
+                        string queryResult = c.wfPostDataToUrl(queryRequest, posurl);
+                        JObject queryReply = (JObject)JsonConvert.DeserializeObject(queryResult);
+                        if (queryReply["code"].ToString() == "Y")
                         {
                             string xj = feeObj["xj"].ToString();
                             string hyk = feeObj["czk"].ToString();
@@ -240,31 +239,30 @@ namespace pos
                             string zdyzf4 = feeObj["zf8"].ToString();
                             string zdyzf5 = feeObj["zf9"].ToString();
                             string zl = feeObj["zhaoling"].ToString();
-                            string shouyin_data1 = PublicValue.pos_jz_data;
-                            JObject shouyin_obj1 = (JObject)JsonConvert.DeserializeObject(shouyin_data1);
+                            JObject sale = (JObject)JsonConvert.DeserializeObject(PublicValue.pos_jz_data);
                             decimal netCash = Convert.ToDecimal(xj) - Convert.ToDecimal(zl);
-                            shouyin_obj1["xj"] = netCash.ToString();
-                            shouyin_obj1["hyk"] = hyk;
-                            shouyin_obj1["ng"] = ng;
-                            shouyin_obj1["ngq"] = ngq;
-                            shouyin_obj1["xyk"] = xyk;
-                            shouyin_obj1["gwq"] = gwq;
-                            shouyin_obj1["dj"] = dj;
-                            shouyin_obj1["yhe"] = yhe;
-                            shouyin_obj1["zdyzf"] = zdyzf;
-                            shouyin_obj1["zdyzf1"] = zdyzf1;
-                            shouyin_obj1["zdyzf2"] = zdyzf2;
-                            shouyin_obj1["zdyzf3"] = zdyzf3;
-                            shouyin_obj1["zdyzf4"] = zdyzf4;
-                            shouyin_obj1["zdyzf5"] = zdyzf5;
-                            shouyin_obj1["paystaus"] = o1["paystaus"];
-                            string str6 = JsonConvert.SerializeObject(shouyin_obj1);
-                            string strs6 = c.wfPostDataToUrl(str6, posurl);
-                            JObject o2 = (JObject)JsonConvert.DeserializeObject(strs6);
+                            sale["xj"] = netCash.ToString();
+                            sale["hyk"] = hyk;
+                            sale["ng"] = ng;
+                            sale["ngq"] = ngq;
+                            sale["xyk"] = xyk;
+                            sale["gwq"] = gwq;
+                            sale["dj"] = dj;
+                            sale["yhe"] = yhe;
+                            sale["zdyzf"] = zdyzf;
+                            sale["zdyzf1"] = zdyzf1;
+                            sale["zdyzf2"] = zdyzf2;
+                            sale["zdyzf3"] = zdyzf3;
+                            sale["zdyzf4"] = zdyzf4;
+                            sale["zdyzf5"] = zdyzf5;
+                            sale["paystaus"] = queryReply["paystaus"];
+                            string saleRequest = JsonConvert.SerializeObject(sale);
+                            string saleResult = c.wfPostDataToUrl(saleRequest, posurl);
+                            JObject saleReply = (JObject)JsonConvert.DeserializeObject(saleResult);
                             // Same recording and coupon revocation rules as the Pay path.
-                            if (o2["code"].ToString() == "Y")
+                            if (saleReply["code"].ToString() == "Y")
                             {
-                                string pzh = o2["pzh"].ToString();
+                                string pzh = saleReply["pzh"].ToString();
                                 PublicValue.VoucherNumber = pzh;
                                 this.DialogResult = System.Windows.Forms.DialogResult.OK;
                                 esc_print p = new esc_print();
@@ -274,7 +272,7 @@ namespace pos
                                 //撤销优惠劵
                                 if (Convert.ToDecimal(PublicValue.jds_discountAmount) > 0)
                                 {
-                                    string obj3 = JsonConvert.SerializeObject(new JObject(
+                                    string revokeRequest = JsonConvert.SerializeObject(new JObject(
                                         new JProperty("sixCode", ma6),
                                         new JProperty("token", token),
                                         new JProperty("method", "RevocationJdsCode"),
@@ -283,22 +281,22 @@ namespace pos
                                         new JProperty("mchId", wechatPayCompanyId),
                                         new JProperty("jdstokenurl", jdstokenurl),
                                         new JProperty("revocationurl", consumeurl)));
-                                    string strl3 = c.wfPostDataToUrl(obj3, posurl);
-                                    JObject o3 = (JObject)JsonConvert.DeserializeObject(strl3);
-                                    if (o3["code"].ToString() == "Y")
+                                    string revokeResult = c.wfPostDataToUrl(revokeRequest, posurl);
+                                    JObject revokeReply = (JObject)JsonConvert.DeserializeObject(revokeResult);
+                                    if (revokeReply["code"].ToString() == "Y")
                                     {
                                             DialogResult = DialogResult.Abort;
-                                            MessageBox.Show(o3["message"].ToString());
+                                            MessageBox.Show(revokeReply["message"].ToString());
                                     }
-                                    MessageBox.Show(o2["message"].ToString());
+                                    MessageBox.Show(saleReply["message"].ToString());
                                 }
-                                else MessageBox.Show(o2["message"].ToString());
+                                else MessageBox.Show(saleReply["message"].ToString());
                                 DialogResult = DialogResult.Abort;
                             }
                         }
                         else
                         {
-                            MessageBox.Show(o1["message"].ToString());
+                            MessageBox.Show(queryReply["message"].ToString());
                             DialogResult = System.Windows.Forms.DialogResult.Abort;
                         }
 
@@ -319,23 +317,21 @@ namespace pos
         /// </summary>
         private void zhifu_Load(object sender, EventArgs e)
         {
-            tools o = new tools();
+            tools t = new tools();
             //微信支付企业ID
-            string ywPosParm = PublicValue.ywPosParm;
-            JObject ywPosParm1 = (JObject)JsonConvert.DeserializeObject(ywPosParm);
-            wechatPayCompanyId = ywPosParm1["wechatpaycompanyid"].ToString();
-            string dacsb = PublicValue.QjConfig;
-            ma6 = o.ReadValue("server", "ma6", "system.ini");
-            token = o.ReadValue("server", "token", "system.ini");
-            g_dw = o.ReadValue("server", "gdwmc", "system.ini");
-            g_ccy_dm = o.ReadValue("server", "username", "system.ini");
-            g_ccy_mc = o.ReadValue("server", "usermc", "system.ini");
-            g_rq = o.ReadValue("server", "g_rq", "system.ini");
-            JObject daQjCsb = (JObject)JsonConvert.DeserializeObject(dacsb);
+            JObject ywPosParm = (JObject)JsonConvert.DeserializeObject(PublicValue.ywPosParm);
+            wechatPayCompanyId = ywPosParm["wechatpaycompanyid"].ToString();
+            ma6 = t.ReadValue("server", "ma6", "system.ini");
+            token = t.ReadValue("server", "token", "system.ini");
+            g_dw = t.ReadValue("server", "gdwmc", "system.ini");
+            g_ccy_dm = t.ReadValue("server", "username", "system.ini");
+            g_ccy_mc = t.ReadValue("server", "usermc", "system.ini");
+            g_rq = t.ReadValue("server", "g_rq", "system.ini");
+            JObject daQjCsb = (JObject)JsonConvert.DeserializeObject(PublicValue.QjConfig);
             jdstokenurl = daQjCsb["jds_token_url#jds"]["bzxx"].ToString();
             consumeurl = daQjCsb["commonjdscoupon#jds"]["bzxx"].ToString();
-            g_qdid = ywPosParm1["jqbh"].ToString();
-            g_bmbh = o.ReadValue("server", "bmbh", "system.ini");
+            g_qdid = ywPosParm["jqbh"].ToString();
+            g_bmbh = t.ReadValue("server", "bmbh", "system.ini");
             g_property = daQjCsb["spsfjm#xtcs"]["qybz"].ToString();
             jdstokenurl = daQjCsb["jds_token_url#jds"]["bzxx"].ToString();
             consumeurl = daQjCsb["commonjdscoupon#jds"]["bzxx"].ToString();
@@ -344,7 +340,7 @@ namespace pos
             bx_permit = daQjCsb["goods_property#spbx"]["qybz"].ToString();
             curUrl = daQjCsb["ymt_share_url#ymt"]["bzxx"].ToString();
             g_zdzk = daQjCsb["sfqyygzdzk#xtcs"]["qybz"].ToString();
-            ser = o.ReadValue("server", "host_url", "system.ini");
+            ser = t.ReadValue("server", "host_url", "system.ini");
 
 
         }
