@@ -129,11 +129,10 @@ namespace pos
             JObject data = (JObject)JsonConvert.DeserializeObject(wfp);
             JArray goods = (JArray)data["goodsDetails"];
 
-            string mxstr = PublicValue.pos_jz_data;
-            JObject jo = (JObject)JsonConvert.DeserializeObject(mxstr);
-            // YwPosMxList is reparsed from its text, so js is a separate copy and jo is left
+            JObject sale = (JObject)JsonConvert.DeserializeObject(PublicValue.pos_jz_data);
+            // YwPosMxList is reparsed from its text, so js is a separate copy and sale is left
             // untouched.
-            JArray js = (JArray)JsonConvert.DeserializeObject(jo["YwPosMxList"].ToString());
+            JArray js = (JArray)JsonConvert.DeserializeObject(sale["YwPosMxList"].ToString());
 
             for (int i = 0; i < js.Count; i++)
             {
@@ -172,29 +171,28 @@ namespace pos
 
             strx = p.wfPostDataToUrl(strx, url);
             decimal lmd = 0;
-            JObject jo = (JObject)JsonConvert.DeserializeObject(strx);
+            JObject reply = (JObject)JsonConvert.DeserializeObject(strx);
             // Only code "Y" changes the sale. Any other reply just clears the input.
-            if (jo["code"].ToString() == "Y")
+            if (reply["code"].ToString() == "Y")
             {
                 // When the service returns limitUseAmount, it is taken off quan_Amount. An empty
                 // value leaves quan_Amount unchanged.
-                if (jo["limitUseAmount"].ToString() != "") PublicValue.quan_Amount = Convert.ToString(Convert.ToDecimal(PublicValue.quan_Amount) - Convert.ToDecimal(jo["limitUseAmount"].ToString()));
+                if (reply["limitUseAmount"].ToString() != "") PublicValue.quan_Amount = Convert.ToString(Convert.ToDecimal(PublicValue.quan_Amount) - Convert.ToDecimal(reply["limitUseAmount"].ToString()));
 
                 string shuchu = "";
-                decimal discountAmount = Convert.ToDecimal(jo["discountAmount"]);
+                decimal discountAmount = Convert.ToDecimal(reply["discountAmount"]);
                 // The discount is rounded to 2 places before it is shown, stored and spread, so
                 // every step uses the same amount.
                 discountAmount = Math.Round(discountAmount, 2);
-                if (jo["couponType"].ToString() == "GIFTCoupon") shuchu = "礼品券:" + jo["couponName"].ToString();
-                if (jo["couponType"].ToString() == "DISCOUNT") shuchu = "折扣券:" + jo["couponName"].ToString();
-                if (jo["couponType"].ToString() == "COUPON") shuchu = "优惠券:￥" + discountAmount;
+                if (reply["couponType"].ToString() == "GIFTCoupon") shuchu = "礼品券:" + reply["couponName"].ToString();
+                if (reply["couponType"].ToString() == "DISCOUNT") shuchu = "折扣券:" + reply["couponName"].ToString();
+                if (reply["couponType"].ToString() == "COUPON") shuchu = "优惠券:￥" + discountAmount;
                 label2.Text = shuchu;
 
                 PublicValue.jds_discountAmount = discountAmount.ToString();
                 decimal jds_disCountAmount = discountAmount;
-                string jzs_data = PublicValue.pos_jz_data;
-                JObject jo1 = (JObject)JsonConvert.DeserializeObject(jzs_data);
-                JArray mxarray = (JArray)JsonConvert.DeserializeObject(jo1["YwPosMxList"].ToString());
+                JObject sale = (JObject)JsonConvert.DeserializeObject(PublicValue.pos_jz_data);
+                JArray mxarray = (JArray)JsonConvert.DeserializeObject(sale["YwPosMxList"].ToString());
                 List<string> ysjje_goods = new List<string>();
                 int num = mxarray.Count - 1;
 
@@ -202,9 +200,9 @@ namespace pos
                 // discount first, and the loop stops once the discount is used up.
                 for (; num >= 0; num--)
                 {
-                    if (jo["couponType"].ToString() == "DISCOUNT")
+                    if (reply["couponType"].ToString() == "DISCOUNT")
                     {
-                        decimal discount = Convert.ToDecimal(jo["couponDiscount"].ToString());
+                        decimal discount = Convert.ToDecimal(reply["couponDiscount"].ToString());
                         decimal dj = discount * Convert.ToDecimal(mxarray[num]["danjia"].ToString());
                         // zkl is the new unit price over the list price, rounded to 2 places. With
                         // couponDiscount 0.8, danjia 90 and lsj 100, dj is 72 and zkl is 0.72.
@@ -228,18 +226,18 @@ namespace pos
 
 
                         string ss = "{\"coupons_code\":\"" + textBox1.Text + "\",\"coupons_amount\":\"" + quanfeiy + "\"}";
-                        JObject comment = JObject.Parse(ss);
-                        jaa.Add(comment);
+                        JObject coupon = JObject.Parse(ss);
+                        jaa.Add(coupon);
                     }
 
-                    if (jo["couponType"].ToString() == "GIFTCoupon")
+                    if (reply["couponType"].ToString() == "GIFTCoupon")
                     {
                         // Gift coupons leave prices and amounts unchanged. Only the code is
                         // recorded, with amount 0.
                         ((JArray)mxarray[num]["coupons_list"]).Add(JObject.Parse("{\"coupons_code\":\"" + textBox1.Text + "\",\"coupons_amount\":\"0\"}"));
                     }
 
-                    if (jo["couponType"].ToString() == "COUPON")
+                    if (reply["couponType"].ToString() == "COUPON")
                     {
                         // A line worth less than the remaining discount is wiped to zero and the
                         // remainder moves on. With 50 left and a last line of 30, that line goes
@@ -263,8 +261,8 @@ namespace pos
                                     mxarray[num]["sjje"] = 0;
                                     JArray jaa = mxarray[num]["coupons_list"] as JArray;
                                     string ss = "{\"coupons_code\":\"" + textBox1.Text + "\",\"coupons_amount\":\"" + mxje + "\"}";
-                                    JObject comment = JObject.Parse(ss);
-                                    jaa.Add(comment);
+                                    JObject coupon = JObject.Parse(ss);
+                                    jaa.Add(coupon);
                                 }
                             }
                         }
@@ -289,8 +287,8 @@ namespace pos
                                     mxarray[num]["sjje"] = mxje;
                                     JArray jaa = mxarray[num]["coupons_list"] as JArray;
                                     string ss = "{\"coupons_code\":\"" + textBox1.Text + "\",\"coupons_amount\":\"" + jds_disCountAmount + "\"}";
-                                    JObject comment = JObject.Parse(ss);
-                                    jaa.Add(comment);
+                                    JObject coupon = JObject.Parse(ss);
+                                    jaa.Add(coupon);
                                     // The remainder is cleared before the break so nothing counts
                                     // it twice.
                                     jds_disCountAmount = 0;
@@ -305,29 +303,28 @@ namespace pos
 
                 }
 
-                // mxarray was parsed from a string copy of YwPosMxList, so edits reach jo1 only
+                // mxarray was parsed from a string copy of YwPosMxList, so edits reach sale only
                 // through this assignment.
-                jo1["YwPosMxList"] = mxarray;
-                if ((jo["couponType"].ToString() == "COUPON" && dikou == "1")||  (jo["couponType"].ToString() == "DISCOUNT"))
+                sale["YwPosMxList"] = mxarray;
+                if ((reply["couponType"].ToString() == "COUPON" && dikou == "1")||  (reply["couponType"].ToString() == "DISCOUNT"))
                 {
                     // lsje falls by the rounded discount whenever line prices were cut, whether by
                     // DISCOUNT or by COUPON with dikou "1".
-                    jo1["lsje"] = Convert.ToDecimal(jo1["lsje"].ToString()) - discountAmount;
-                    PublicValue.quan_ret_Amount = Convert.ToString(Convert.ToDecimal(jo1["lsje"].ToString()) - discountAmount);
+                    sale["lsje"] = Convert.ToDecimal(sale["lsje"].ToString()) - discountAmount;
+                    PublicValue.quan_ret_Amount = Convert.ToString(Convert.ToDecimal(sale["lsje"].ToString()) - discountAmount);
                 }
 
 
-                if (jo["couponType"].ToString() == "COUPON" && dikou == "0")
+                if (reply["couponType"].ToString() == "COUPON" && dikou == "0")
                 {
-                    string gwq = i_gwq;
                     // With dikou "0" the COUPON branch never subtracts, so the full discount is
                     // added to gwq. i_gwq is seeded from Fee on load, so repeated redemptions add
                     // up.
-                    decimal gwqz = Convert.ToDecimal(gwq) + jds_disCountAmount;
+                    decimal gwqz = Convert.ToDecimal(i_gwq) + jds_disCountAmount;
                     i_gwq = gwqz.ToString();
-                    PublicValue.quan_ret_Amount = Convert.ToString(Convert.ToDecimal(jo1["lsje"].ToString()));
+                    PublicValue.quan_ret_Amount = Convert.ToString(Convert.ToDecimal(sale["lsje"].ToString()));
 
-                    jo1["gwq"] = gwqz;
+                    sale["gwq"] = gwqz;
                     JObject jsfee = (JObject)JsonConvert.DeserializeObject(PublicValue.Fee);
                     // Fee is rebuilt with every key. Each key must already exist in Fee, since a
                     // missing one is null and ToString throws.
@@ -337,14 +334,11 @@ namespace pos
                         + ",\"zf8\":\"" + jsfee["zf8"].ToString() + "\",\"zf9\":\"" + jsfee["zf9"].ToString() + "\",\"zhaoling\":\"" + jsfee["zhaoling"].ToString() + "\"}";
                 }
                 // The sale data is stamped with the same Timestamp that was sent as the remark.
-                jo1["jjy_temp"] = PublicValue.Timestamp;
-                decimal totalAmount = Convert.ToDecimal(jo1["lsje"].ToString());
+                sale["jjy_temp"] = PublicValue.Timestamp;
+                decimal totalAmount = Convert.ToDecimal(sale["lsje"].ToString());
                 PublicValue.quan_ret_Amount = Convert.ToString(totalAmount);
-                PublicValue.pos_jz_data = JsonConvert.SerializeObject(jo1);
+                PublicValue.pos_jz_data = JsonConvert.SerializeObject(sale);
 
-
-
-                string jsgwq = i_gwq;
 
                 // After the sale total, the gwq amount is subtracted and the rest goes to one
                 // tender. With lsje 200 and gwq 50, 150 goes to zf0 when OnlinePayment is "1" and
@@ -403,44 +397,42 @@ namespace pos
         private void quan_Load(object sender, EventArgs e)
         {
             tools t = new tools();
-            string ywPosParm = PublicValue.ywPosParm;
-            JObject jo1 = (JObject)JsonConvert.DeserializeObject(ywPosParm);
+            JObject ywPosParm = (JObject)JsonConvert.DeserializeObject(PublicValue.ywPosParm);
 
             // wechatpaycompanyid_tb is preferred. When it is missing, ToString on null throws and
             // the plain key is used.
             try
             {
-                wechatPayCompanyId = jo1["wechatpaycompanyid_tb"].ToString();
+                wechatPayCompanyId = ywPosParm["wechatpaycompanyid_tb"].ToString();
             }
             catch
             {
-                wechatPayCompanyId = jo1["wechatpaycompanyid"].ToString();
+                wechatPayCompanyId = ywPosParm["wechatpaycompanyid"].ToString();
             }
 
-            string daQjCsb = PublicValue.QjConfig;
             ma6 = t.ReadValue("server", "ma6", "system.ini");
             token = t.ReadValue("server", "token", "system.ini");
             this.g_dw = t.ReadValue("server", "gdwmc", "system.ini");
             this.g_ccy_dm = t.ReadValue("server", "username", "system.ini");
             this.g_ccy_mc = t.ReadValue("server", "usermc", "system.ini");
             this.g_rq = t.ReadValue("server", "g_rq", "system.ini");
-            JObject jo = (JObject)JsonConvert.DeserializeObject(daQjCsb);
-            jdstokenurl = jo["jds_token_url#jds"]["bzxx"].ToString();
-            consumeurl = jo["commonjdscoupon#jds"]["bzxx"].ToString();
-            dikou = jo["jdscoupondikouhuokuan#jds"]["qybz"].ToString();
+            JObject daQjCsb = (JObject)JsonConvert.DeserializeObject(PublicValue.QjConfig);
+            jdstokenurl = daQjCsb["jds_token_url#jds"]["bzxx"].ToString();
+            consumeurl = daQjCsb["commonjdscoupon#jds"]["bzxx"].ToString();
+            dikou = daQjCsb["jdscoupondikouhuokuan#jds"]["qybz"].ToString();
             this.g_bmbh = t.ReadValue("server", "bmbh", "system.ini");
-            g_property = jo["spsfjm#xtcs"]["qybz"].ToString();
-            jdstokenurl = jo["jds_token_url#jds"]["bzxx"].ToString();
-            consumeurl = jo["commonjdscoupon#jds"]["bzxx"].ToString();
-            this.g_lyjs = jo["pos_lyjs#pos_lyjs_fl"]["qybz"].ToString();
-            this.ppqx = jo["sfqyppqx#xtcs"]["qybz"].ToString();
-            this.bx_permit = jo["goods_property#spbx"]["qybz"].ToString();
-            curUrl = jo["ymt_share_url#ymt"]["bzxx"].ToString();
-            this.g_zdzk = jo["sfqyygzdzk#xtcs"]["qybz"].ToString();
+            g_property = daQjCsb["spsfjm#xtcs"]["qybz"].ToString();
+            jdstokenurl = daQjCsb["jds_token_url#jds"]["bzxx"].ToString();
+            consumeurl = daQjCsb["commonjdscoupon#jds"]["bzxx"].ToString();
+            this.g_lyjs = daQjCsb["pos_lyjs#pos_lyjs_fl"]["qybz"].ToString();
+            this.ppqx = daQjCsb["sfqyppqx#xtcs"]["qybz"].ToString();
+            this.bx_permit = daQjCsb["goods_property#spbx"]["qybz"].ToString();
+            curUrl = daQjCsb["ymt_share_url#ymt"]["bzxx"].ToString();
+            this.g_zdzk = daQjCsb["sfqyygzdzk#xtcs"]["qybz"].ToString();
             // A missing wx_xcx_appid entry counts as switched off.
             try
             {
-                wx_xcx_appid_sw = jo["wx_xcx_appid#wx_xcx"]["qybz"].ToString();
+                wx_xcx_appid_sw = daQjCsb["wx_xcx_appid#wx_xcx"]["qybz"].ToString();
             }
             catch {
                 wx_xcx_appid_sw = "0";
@@ -449,8 +441,8 @@ namespace pos
             // null.
             if (this.wx_xcx_appid_sw == "1")
             {
-                this.wx_xcx_appid = jo["wx_xcx_appid#wx_xcx"]["bzxx"].ToString();
-                this.jg_URL = jo["wx_xcx_ymt_host#wx_xcx"]["bzxx"].ToString();
+                this.wx_xcx_appid = daQjCsb["wx_xcx_appid#wx_xcx"]["bzxx"].ToString();
+                this.jg_URL = daQjCsb["wx_xcx_ymt_host#wx_xcx"]["bzxx"].ToString();
             }
             ser = t.ReadValue("server", "host_url", "system.ini");
             // The running tender amounts start from the current Fee, so this dialog adds to
