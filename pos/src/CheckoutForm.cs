@@ -448,22 +448,22 @@ namespace pos
                         // PublicValue.quan_ret_Amount and PublicValue.Fee as they stand then,
                         // replacing what was typed.
                         label2.Text = PublicValue.quan_ret_Amount;
-                        JObject ers = (JObject)JsonConvert.DeserializeObject(PublicValue.Fee);
-                        xj.Text = ers["xj"].ToString();
-                        czk.Text = ers["czk"].ToString();
-                        zf0.Text = ers["zf0"].ToString();
-                        zf2.Text = ers["zf2"].ToString();
-                        zf1.Text = ers["zf1"].ToString();
-                        gwq.Text = ers["gwq"].ToString();
-                        dd.Text = ers["dd"].ToString();
-                        zf3.Text = ers["zf3"].ToString();
-                        zf4.Text = ers["zf4"].ToString();
-                        zf5.Text = ers["zf5"].ToString();
-                        zf6.Text = ers["zf6"].ToString();
-                        zf7.Text = ers["zf7"].ToString();
-                        zf8.Text = ers["zf8"].ToString();
-                        zf9.Text = ers["zf9"].ToString();
-                        zhaoling.Text = ers["zhaoling"].ToString();
+                        JObject fee = (JObject)JsonConvert.DeserializeObject(PublicValue.Fee);
+                        xj.Text = fee["xj"].ToString();
+                        czk.Text = fee["czk"].ToString();
+                        zf0.Text = fee["zf0"].ToString();
+                        zf2.Text = fee["zf2"].ToString();
+                        zf1.Text = fee["zf1"].ToString();
+                        gwq.Text = fee["gwq"].ToString();
+                        dd.Text = fee["dd"].ToString();
+                        zf3.Text = fee["zf3"].ToString();
+                        zf4.Text = fee["zf4"].ToString();
+                        zf5.Text = fee["zf5"].ToString();
+                        zf6.Text = fee["zf6"].ToString();
+                        zf7.Text = fee["zf7"].ToString();
+                        zf8.Text = fee["zf8"].ToString();
+                        zf9.Text = fee["zf9"].ToString();
+                        zhaoling.Text = fee["zhaoling"].ToString();
                     }
                     quanForm.Dispose();
                     break;

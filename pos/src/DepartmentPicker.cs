@@ -42,17 +42,17 @@ namespace pos
             g_ccy_mc = tools1.ReadValue("server", "usermc", "system.ini");
             g_bmbh = tools1.ReadValue("server", "bmbh", "system.ini");
             // Values are spliced in unescaped, so a quote or backslash in them breaks the JSON.
-            string obj1 = "{\"sixCode\":\"" + ma6 + "\",\"param\":\"\",\"token\":\"" + token + "\" ,\"method\":\"GetPosBm\",\"ygbh\":\"" + g_ccy_dm + "\"}";
+            string request = "{\"sixCode\":\"" + ma6 + "\",\"param\":\"\",\"token\":\"" + token + "\" ,\"method\":\"GetPosBm\",\"ygbh\":\"" + g_ccy_dm + "\"}";
             string posurl = ser + "/Pos/PosMain";
-            string str1 = tools1.wfPostDataToUrl(obj1, posurl);
+            string result = tools1.wfPostDataToUrl(request, posurl);
             // wfPostDataToUrl returns "" on failure, which deserializes to null, and the grid stays
             // empty.
-            JObject o1 = (JObject)JsonConvert.DeserializeObject(str1);
-            if (o1 != null && o1["code"].ToString() == "Y")
+            JObject reply = (JObject)JsonConvert.DeserializeObject(result);
+            if (reply != null && reply["code"].ToString() == "Y")
             {
                 // The grid columns bind bmbh and bmmc by DataPropertyName, so each body row needs
                 // those keys.
-                DataTable allData = JsonConvert.DeserializeObject<DataTable>(JsonConvert.SerializeObject(o1["body"]));
+                DataTable allData = JsonConvert.DeserializeObject<DataTable>(JsonConvert.SerializeObject(reply["body"]));
                 if (allData.Rows.Count > 0)
                     dataGridView1.DataSource = allData;
             }
@@ -197,12 +197,12 @@ namespace pos
         /// </summary>
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            string bb = textBox1.Text.Remove(textBox1.SelectionStart, textBox1.SelectionLength).Insert(textBox1.SelectionStart, e.KeyChar.ToString());
+            string strsearch = textBox1.Text.Remove(textBox1.SelectionStart, textBox1.SelectionLength).Insert(textBox1.SelectionStart, e.KeyChar.ToString());
             for (int i = 0; i < dataGridView1.Rows.Count; i++)
             {
                 string bmbh = dataGridView1.Rows[i].Cells["bmbh"].Value.ToString();
                 string bmmc = dataGridView1.Rows[i].Cells["bmmc"].Value.ToString();
-                if (bmbh.IndexOf(bb) > -1 || bmmc.IndexOf(bb) > -1)
+                if (bmbh.IndexOf(strsearch) > -1 || bmmc.IndexOf(strsearch) > -1)
                 {
                     dataGridView1.CurrentCell = dataGridView1[0, i];
                     rowIndex = i;

@@ -32,14 +32,13 @@ namespace pos
         {
             tools ss1 = new tools();
             ser = ss1.ReadValue("server", "host_url", "system.ini");
-            String str = PublicValue.QjConfig;
             ma6 = ss1.ReadValue("server", "ma6", "system.ini");
             token = ss1.ReadValue("server", "token", "system.ini");
             g_dw = ss1.ReadValue("server", "gdwmc", "system.ini");
             g_ccy_dm = ss1.ReadValue("server", "username", "system.ini");
             g_ccy_mc = ss1.ReadValue("server", "usermc", "system.ini");
             g_rq = ss1.ReadValue("server", "g_rq", "system.ini");
-            JObject parmlist1 = (JObject)JsonConvert.DeserializeObject(str);
+            JObject parmlist1 = (JObject)JsonConvert.DeserializeObject(PublicValue.QjConfig);
 
             g_bmbh = ss1.ReadValue("server", "bmbh", "system.ini");
             g_property = parmlist1["spsfjm#xtcs"]["qybz"].ToString();
@@ -56,10 +55,9 @@ namespace pos
             tmlsh_bz = parmlist1["sfyxtmlsh#xtcs"]["qybz"].ToString();
             g_qdbh = ss1.ReadValue("server", "qdid", "system.ini");
 
-            String str1 = PublicValue.ywPosParm;
-            JObject parmlist11 = (JObject)JsonConvert.DeserializeObject(str1);
-            g_qjfs= parmlist11["xsmrjg"].ToString();
-            isallowstock= parmlist11["isallowstock"].ToString();
+            JObject posParm = (JObject)JsonConvert.DeserializeObject(PublicValue.ywPosParm);
+            g_qjfs= posParm["xsmrjg"].ToString();
+            isallowstock= posParm["isallowstock"].ToString();
 
             if (ppqx == "1") g_ppqx = g_ccy_dm; else g_ppqx = "%";
 
