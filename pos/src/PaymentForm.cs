@@ -178,12 +178,10 @@ namespace pos
                             // The revocation message shows only when revocation succeeds.
                             if (revokeReply["code"].ToString() == "Y")
                             {
-                                    DialogResult = DialogResult.Abort;
-                                    MessageBox.Show(revokeReply["message"].ToString());
+                                MessageBox.Show(revokeReply["message"].ToString());
                             }
-                            MessageBox.Show(saleReply["message"].ToString());
                         }
-                        else MessageBox.Show(saleReply["message"].ToString());
+                        MessageBox.Show(saleReply["message"].ToString());
                         DialogResult = DialogResult.Abort;
                     }
                 }
@@ -285,12 +283,10 @@ namespace pos
                                     JObject revokeReply = (JObject)JsonConvert.DeserializeObject(revokeResult);
                                     if (revokeReply["code"].ToString() == "Y")
                                     {
-                                            DialogResult = DialogResult.Abort;
-                                            MessageBox.Show(revokeReply["message"].ToString());
+                                        MessageBox.Show(revokeReply["message"].ToString());
                                     }
-                                    MessageBox.Show(saleReply["message"].ToString());
                                 }
-                                else MessageBox.Show(saleReply["message"].ToString());
+                                MessageBox.Show(saleReply["message"].ToString());
                                 DialogResult = DialogResult.Abort;
                             }
                         }
