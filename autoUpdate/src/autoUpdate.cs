@@ -386,10 +386,8 @@ namespace autoUpdate
                             break;
                         }
                     }
-                    streamWriter.Close();
                 }
             }
-            myZis.Close();
             File.Delete(filename);
         }
         /// <summary>

@@ -766,7 +766,6 @@ namespace pos
                 // Convert.ToByte throw.
                 for (i = 0; i < 32; i++)
                     c[i] = Convert.ToByte(aFile.ReadByte());
-                aFile.Close();
             }
             return 0;
 
